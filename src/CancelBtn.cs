@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CancelBtn : MonoBehaviour {
+
+	public GameObject objOwner;
+
+	void OnClick()
+	{
+		objOwner.SetActive(false);
+	}
+}

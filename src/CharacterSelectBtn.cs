@@ -1,0 +1,17 @@
+using UnityEngine;
+using System;
+public class CharacterSelectBtn : MonoBehaviour {
+
+	public CharacterName chName;
+
+	void OnClick()
+	{
+		string name = Convert.ToString(chName);
+
+		GameObject obj = GameObject.FindGameObjectWithTag("StoreUI");
+		StoreData sd = obj.GetComponent<StoreData>();
+
+		sd.SetEachCharaterSelectData(name);
+		DataManager.Instance.SaveStoreData();
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class LetsGoTitle : MonoBehaviour {
+
+	public LetsGoTitle() {
+	}
+
+	void OnClick()
+	{
+		Application.LoadLevel("Menu");
+	}
+}
