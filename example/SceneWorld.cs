@@ -165,7 +165,8 @@ public static class SceneWorld
         GameObject go = m.gameObject;
         m.normalModel = Make.Go("Normal", go.transform);
         m.boostModel = Make.Go("Boost", go.transform, false);
-        m.bodyMesh = new[] { m.normalModel.AddComponent<SkinnedMeshRenderer>(), m.boostModel.AddComponent<SkinnedMeshRenderer>() };
+        m.bodyMesh = new[] { m.normalModel.AddComponent<SkinnedMeshRenderer>(),
+            m.boostModel.AddComponent<SkinnedMeshRenderer>() };
         m.clothMesh = new SkinnedMeshRenderer[0];
         m.toolMesh = new MeshRenderer[0];
         Anim(go, "run", "jump", "sliding", "fall", "front_crash", "left_bump", "right_bump", "trip", "stumble");
@@ -206,7 +207,8 @@ public static class SceneWorld
     // The floor from z0 to z1 (top at the piece's origin), the first one showing the texture.
     static GameObject Floor(Map m, MapTextureChange tc, float z0, float z1)
     {
-        GameObject f = Box(m.gameObject, "Floor", new Vector3(0f, -0.25f, (z0 + z1) / 2f), new Vector3(W, 0.5f, z1 - z0), false);
+        Vector3 pos = new Vector3(0f, -0.25f, (z0 + z1) / 2f);
+        GameObject f = Box(m.gameObject, "Floor", pos, new Vector3(W, 0.5f, z1 - z0), false);
         if (tc.rTexture == null)
         {
             tc.rTexture = Mesh(f, tc.normalMaterial);
@@ -255,15 +257,17 @@ public static class SceneWorld
         Floor(m, tc, 0f, L / 2f + H);
         Walls(m, 0f, L / 2f - H);
         Box(m.gameObject, "Wall", new Vector3(0f, 1.5f, L / 2f + H + 0.5f), new Vector3(W, 3f, 1f), false, "WALL");
-        BoxCollider[] side = new BoxCollider[2];
-        for (int i = 0; i < 2; i++)
-        {
-            bool door = i == 0 ? left : right;
-            side[i] = Box(m.gameObject, door ? "Door" : "Wall", new Vector3((i * 2 - 1) * (H + 1.5f), 1.5f, L / 2f), new Vector3(3f, 3f, W), false).GetComponent<BoxCollider>();
-        }
-        m.leftDoorColl = left ? side[0] : null;
-        m.rightDoorColl = right ? side[1] : null;
+        m.leftDoorColl = Side(m, -1f, left);
+        m.rightDoorColl = Side(m, 1f, right);
         Box(m.gameObject, "Check", new Vector3(0f, 1.5f, L / 2f + 1.1f), new Vector3(W, 4f, 1.4f), true).AddComponent<Check>().map = m;
+    }
+
+    // A door (solid until the runner turns through it) or a plain wall beside the opening; returns the door.
+    static BoxCollider Side(Map m, float x, bool door)
+    {
+        Vector3 pos = new Vector3(x * (H + 1.5f), 1.5f, L / 2f);
+        GameObject go = Box(m.gameObject, door ? "Door" : "Wall", pos, new Vector3(3f, 3f, W), false);
+        return door ? go.GetComponent<BoxCollider>() : null;
     }
 
     static void Corner_L(Map m, MapTextureChange tc)
@@ -276,28 +280,30 @@ public static class SceneWorld
         Corner(m, tc, false, true);
     }
 
-    // Block_L and Block_R stand 1.6 into the exits (past the collector's reach, before the next piece's
-    // PreCheck returns this one).
+    // Block_L and Block_R stand 1.6 into the exits: past the collector's reach, and met before the next
+    // piece's PreCheck returns this one.
     static void Corner_T(Map m, MapTextureChange tc)
     {
         Corner(m, tc, true, true);
         foreach (string n in new[] { "Block_L", "Block_R" })
         {
             float x = (n == "Block_L" ? -1f : 1f) * (H + 1.8f);
-            Box(m.gameObject, n, new Vector3(x, 1.5f, L / 2f), new Vector3(0.4f, 4f, W), true).AddComponent<TwiceDoor>().mapCopy = m;
+            GameObject b = Box(m.gameObject, n, new Vector3(x, 1.5f, L / 2f), new Vector3(0.4f, 4f, W), true);
+            b.AddComponent<TwiceDoor>().mapCopy = m;
         }
     }
 
-    // An obstruction across the corridor at z 6: low (a jump, which rises about 0.6, clears it) but for the shutter, which hangs from
-    // 1.2 up (a slide passes under it). Its AniPlayPoint is at the piece's start, the shutter's SlindingCheck
-    // after it.
+    // An obstruction across the corridor at z 6: 0.25 high (a jump rises about 0.6) but for the shutter, which
+    // hangs from 1.2 up (a slide passes under it). Its AniPlayPoint is at the piece's start, the shutter's
+    // SlindingCheck after it.
     static Obstruction Obstacle(ObstructionForm form)
     {
         Obstruction o = Make.Add<Obstruction>(form.ToString(), null, false);
         o.form = form;
         o.ani = Anim(o.gameObject, "take1");
         bool shutter = form == ObstructionForm.Shutter;
-        Box(o.gameObject, "Collision", new Vector3(0f, shutter ? 2.2f : 0.125f, 6f), new Vector3(W, shutter ? 2f : 0.25f, 0.5f), true, form.ToString().ToUpper()).AddComponent<ObstructionCollision>();
+        Vector3 pos = new Vector3(0f, shutter ? 2.2f : 0.125f, 6f), size = new Vector3(W, shutter ? 2f : 0.25f, 0.5f);
+        Box(o.gameObject, "Collision", pos, size, true, form.ToString().ToUpper()).AddComponent<ObstructionCollision>();
         AniPlayPoint a = Box(o.gameObject, "AniPlayPoint", new Vector3(0f, 1.5f, 1.2f), Gate, true).AddComponent<AniPlayPoint>();
         a.gameObject.AddComponent<AudioSource>();
         a.obstructionMapAni = o.ani;
@@ -322,7 +328,7 @@ public static class SceneWorld
             Coll(co.gameObject, Vector3.zero, new Vector3(0.8f, 0.8f, 0.8f), true);
             co.tr = co.transform;
             co.coinSequence = i;
-            co.tr.localPosition = co.localPosition = new Vector3(0f, 0.75f, 3f + 1.5f * i);
+            co.tr.localPosition = co.localPosition = new Vector3(0f, 0.6f, 3f + 1.5f * i);
             co.jumpPosition = co.localPosition + new Vector3(0f, 1f - Mathf.Abs(i - 2) * 0.3f, 0f);
             co.ani = co.gameObject.AddComponent<Animation>();
             co.soulfire = Make.Add<ParticleSystem>("Soulfire", co.tr);

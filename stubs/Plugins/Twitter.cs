@@ -1,16 +1,14 @@
-// Stand-in for the Twitter sign-in and sharing plugin (TwitterAndroid, TwitterManager): signs in at once,
-// raising the login event right away, and logs what would be posted, the message included.
+// Stand-in for the Twitter sign-in and sharing plugin (TwitterAndroid, TwitterManager): signs in at once
+// (the caller goes on to post itself, so no login event is raised) and logs what would be posted, the
+// message included.
 using System;
 using UnityEngine;
 
 public static class TwitterManager
 {
+#pragma warning disable 67
     public static event Action<string> loginSucceededEvent;
-
-    internal static void RaiseLoginSucceeded(string username)
-    {
-        if (loginSucceededEvent != null) loginSucceededEvent(username);
-    }
+#pragma warning restore 67
 }
 
 public static class TwitterAndroid
@@ -29,7 +27,6 @@ public static class TwitterAndroid
     public static void showLoginDialog()
     {
         loggedIn = true;
-        TwitterManager.RaiseLoginSucceeded("player");
     }
 
     public static void postStatusUpdate(string status, byte[] image)

@@ -230,6 +230,11 @@ namespace UnityEngine
     {
         internal static System.Random source = new System.Random();
 
+        public static void InitState(int seed)
+        {
+            source = new System.Random(seed);
+        }
+
         // The int max is left out.
         public static int Range(int min, int max)
         {

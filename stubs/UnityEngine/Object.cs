@@ -275,6 +275,11 @@ namespace UnityEngine
 
         internal static void Send(GameObject go, string name, bool withArg, object arg)
         {
+            // As in Unity, inactive objects get no messages.
+            if (!go.activeInHierarchy)
+            {
+                return;
+            }
             foreach (Component c in go.components.ToArray())
             {
                 if (c is MonoBehaviour && !c.destroyed)
