@@ -188,8 +188,9 @@ public static class Scene1
         gm.resultCoin = Make.Label("Result Coin", res);
         gm.resultScore = Make.Label("Result Score", res);
         gm.resultImage = Make.Sprite("Result Image", res);
-        Make.Msg("Restart", res, gm, "GameRestart");
-        Make.Message(Make.Msg("Menu", res, gm, "GameMenu"), sb, "LoadMenu");
+        // Leaving the result renews the share state (SNS.renew: the flags and the screenshot).
+        Make.Message(Make.Msg("Restart", res, gm, "GameRestart"), sns, "renew");
+        Make.Message(Make.Message(Make.Msg("Menu", res, gm, "GameMenu"), sb, "LoadMenu"), sns, "renew");
         Make.Msg("Shop", res, gm, "EnterShopInResult");
         Make.Msg("Facebook", res, sns, "linkFacebook");
         Make.Msg("Twitter", res, sns, "linkTwitter");

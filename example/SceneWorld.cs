@@ -41,6 +41,7 @@ public static class SceneWorld
         // A little wider than the corridor and low, so that it meets the coins but not a T corner's
         // Block triggers, nor a shutter the runner slides under.
         GameObject col = Make.Go("Collector", pt, true, "COLLECTOR");
+        col.transform.localPosition = Vector3.zero;
         pc.collectorOn = Coll(col, new Vector3(0f, 0.5f, 0.35f), new Vector3(W + 0.2f, 1f, 3f), true);
         pc.collectorOn.enabled = false;
         pc.getItemEffect = Make.Add<ParticleSystem>("Item Effect", pt);

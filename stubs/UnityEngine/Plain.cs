@@ -91,12 +91,16 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
+        // The clips played one-shot, in order (no sound here).
+        public readonly List<AudioClip> played = new List<AudioClip>();
+
         public void Play()
         {
         }
 
         public void PlayOneShot(AudioClip clip)
         {
+            played.Add(clip);
         }
     }
 
