@@ -121,6 +121,11 @@ namespace UnityEngine
                 Application.pendingLevel = null;
                 Load(level, Application.pendingAdditive);
             }
+            ClearFrameInput();
+        }
+
+        static void ClearFrameInput()
+        {
             Input.keys = new List<KeyCode>();
             Input.frameTouches = new Touch[0];
             Input.click = null;
@@ -191,9 +196,7 @@ namespace UnityEngine
             keys.Clear();
             touches = null;
             click = null;
-            Input.keys = new List<KeyCode>();
-            Input.frameTouches = new Touch[0];
-            Input.click = null;
+            ClearFrameInput();
             Tilt = Vector3.zero;
         }
     }

@@ -165,7 +165,8 @@ namespace UnityEngine
             return false;
         }
 
-        static List<(Collider, Collider, CharacterController)> touching = new List<(Collider, Collider, CharacterController)>();
+        // The pairs that touched last frame, each with the controller it came through.
+        static Dictionary<(Collider, Collider), CharacterController> touching = new Dictionary<(Collider, Collider), CharacterController>();
 
         internal static void ResetTriggers()
         {
@@ -186,8 +187,7 @@ namespace UnityEngine
                     all.Add((Collider)c);
                 }
             }
-            List<(Collider, Collider, CharacterController)> now = new List<(Collider, Collider, CharacterController)>();
-            HashSet<(Collider, Collider)> nowPairs = new HashSet<(Collider, Collider)>();
+            Dictionary<(Collider, Collider), CharacterController> now = new Dictionary<(Collider, Collider), CharacterController>();
             foreach (Collider c in all)
             {
                 CharacterController cc = c as CharacterController;
@@ -201,30 +201,25 @@ namespace UnityEngine
                     {
                         if ((a.isTrigger || b.isTrigger) && !cc.IsMine(b) && a.Overlaps(b))
                         {
-                            now.Add((a, b, cc));
-                            nowPairs.Add((a, b));
+                            now[(a, b)] = cc;
                         }
                     }
                 }
             }
-            HashSet<(Collider, Collider)> beforePairs = new HashSet<(Collider, Collider)>();
-            foreach ((Collider a, Collider b, CharacterController cc) in touching)
-            {
-                beforePairs.Add((a, b));
-            }
-            List<(Collider, Collider, CharacterController)> before = touching;
+            Dictionary<(Collider, Collider), CharacterController> before = touching;
             touching = now;
-            foreach ((Collider a, Collider b, CharacterController cc) in now)
+            foreach ((Collider a, Collider b) in now.Keys)
             {
-                if (!beforePairs.Contains((a, b)))
+                if (!before.ContainsKey((a, b)))
                 {
                     Engine.Send(a.gameObject, "OnTriggerEnter", true, b);
                     Engine.Send(b.gameObject, "OnTriggerEnter", true, a);
                 }
             }
-            foreach ((Collider a, Collider b, CharacterController cc) in before)
+            foreach (KeyValuePair<(Collider, Collider), CharacterController> pair in before)
             {
-                if (!nowPairs.Contains((a, b)) && a.Working && b.Working && cc.Working)
+                (Collider a, Collider b) = pair.Key;
+                if (!now.ContainsKey(pair.Key) && a.Working && b.Working && pair.Value.Working)
                 {
                     Engine.Send(a.gameObject, "OnTriggerExit", true, b);
                     Engine.Send(b.gameObject, "OnTriggerExit", true, a);
