@@ -150,6 +150,7 @@ public static class Scene1
         Make.Label("Run", play);
         cs.coinLabel = Make.Label("Navi", play);
         cs.foreground = Make.Add<UISlider>("Gauge", play);
+        cs.foreground.sliderValue = 0f;
         cs.coinMark = Make.Sprite("Mark", play);
         cs.coinMark.enabled = false;
         cs.hud = Make.Add<HUDText>("HUD", play);

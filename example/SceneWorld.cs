@@ -71,9 +71,9 @@ public static class SceneWorld
         cam.AddComponent<NoiseEffect>();
         cam.AddComponent<iTweenEvent>();
 
-        // Three of each kind, inactive and out of play; StartMap stays where the runner starts.
+        // Three of each kind, active, out of play and parked; StartMap stays where the runner starts.
         MapGenerator mg = w.mg = Make.Add<MapGenerator>("MapGenerator", null, true, "MAPGENERATOR");
-        mg.StartMap = Piece(MapType.Road, 0, true);
+        mg.StartMap = Piece(MapType.Road, 0);
         mg.StartMap.useInPlay = true;
         mg.StartMap.transform.position = mg.StartMap.position = new Vector3(0f, -1.92f, 0f);
         mg.mapPool = new Map[15];
@@ -84,17 +84,21 @@ public static class SceneWorld
         {
             if (i < 15)
             {
-                mg.mapPool[i] = Piece((MapType)(i / 3), i + 1, false);
+                mg.mapPool[i] = Piece((MapType)(i / 3), i + 1);
+                mg.mapPool[i].transform.position = mg.parkPosition;
             }
             mg.obstructionPool[i] = Obstacle((ObstructionForm)(i / 3));
+            mg.obstructionPool[i].transform.position = mg.parkPosition;
         }
         for (int i = 0; i < 6; i++)
         {
             if (i < 3)
             {
                 mg.coinPackPool[i] = Coins(coinStorage);
+                mg.coinPackPool[i].transform.position = mg.parkPosition;
             }
             mg.itemPool[i] = Item(i < 3 ? "MegaCoin" : "Magnet");
+            mg.itemPool[i].transform.position = mg.parkPosition;
         }
         return w;
     }
@@ -185,9 +189,9 @@ public static class SceneWorld
     }
 
     // A piece of the given type: the Map, its textures, the PreCheck across its entry, and the type's shape.
-    static Map Piece(MapType type, int index, bool active)
+    static Map Piece(MapType type, int index)
     {
-        Map m = Make.Add<Map>(type.ToString(), null, active, type >= MapType.Corner_L ? "CORNER" : "MAP");
+        Map m = Make.Add<Map>(type.ToString(), null, true, type >= MapType.Corner_L ? "CORNER" : "MAP");
         m.type = type;
         m.mapIndex = index;
         MapTextureChange tc = m.gameObject.AddComponent<MapTextureChange>();
@@ -299,7 +303,7 @@ public static class SceneWorld
     // SlindingCheck after it.
     static Obstruction Obstacle(ObstructionForm form)
     {
-        Obstruction o = Make.Add<Obstruction>(form.ToString(), null, false);
+        Obstruction o = Make.Add<Obstruction>(form.ToString(), null);
         o.form = form;
         o.ani = Anim(o.gameObject, "take1");
         bool shutter = form == ObstructionForm.Shutter;
@@ -320,7 +324,7 @@ public static class SceneWorld
     // Five coins down the middle of the piece, raised along a jump's arc for jumpPosition.
     static CoinPack Coins(CoinStorage cs)
     {
-        CoinPack c = Make.Add<CoinPack>("CoinPack", null, false);
+        CoinPack c = Make.Add<CoinPack>("CoinPack", null);
         c.coinOnce = new List<CoinOne>();
         Material blue = Mat("Blue"), yellow = Mat("Yellow"), red = Mat("Red");
         for (int i = 0; i < 5; i++)
@@ -346,7 +350,7 @@ public static class SceneWorld
     // A field item, its trigger 4 into the piece.
     static FieldItem Item(string name)
     {
-        FieldItem f = Make.Add<FieldItem>(name, null, false, "ITEM");
+        FieldItem f = Make.Add<FieldItem>(name, null, true, "ITEM");
         if (name == "Magnet")
         {
             f.gameObject.AddComponent<MagnetItem>();

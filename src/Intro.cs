@@ -13,7 +13,7 @@ public class Intro : MonoBehaviour {
 	/// Sets the portrait and intro text for the selected character. Any name other than Darae, Somi
 	/// or Kim leaves both unchanged.
 	/// </summary>
-	void Start()
+	void OnEnable()
 	{
 		Debug.Log(DataManager.Instance.characterSelected);
 		switch(DataManager.Instance.characterSelected)

@@ -15,6 +15,10 @@ public class MapGenerator : MonoBehaviour
 	public float mapLength = 10f;
 	public float mapWidth = 4f;
 
+	// Returned pieces, obstructions, coin packs and items stay active (Map and MapTextureChange hear
+	// PlayerControl's events only while enabled) and wait here, well below the corridor.
+	public Vector3 parkPosition = new Vector3(0f, -1000f, 0f);
+
 	public int globalCoinGrade = 1;
 	public bool itemSpawn;
 	public ItemSpwanAble ableSpwanItemValue;
@@ -65,23 +69,21 @@ public class MapGenerator : MonoBehaviour
 	public void prevRet(Map map)
 	{
 		map.useInPlay = false;
-		map.gameObject.SetActive(false);
+		map.transform.position = parkPosition;
 		if (map.allocatedObs != null)
 		{
 			map.allocatedObs.GetComponent<Obstruction>().useInPlay = false;
-			map.allocatedObs.SetActive(false);
+			map.allocatedObs.transform.position = parkPosition;
 		}
 		if (map.allocatedCoin != null)
 		{
-			CoinPack c = map.allocatedCoin.GetComponent<CoinPack>();
-			c.returnCoinGrade();
-			c.useInPlay = false;
-			map.allocatedCoin.SetActive(false);
+			map.allocatedCoin.GetComponent<CoinPack>().useInPlay = false;
+			map.allocatedCoin.transform.position = parkPosition;
 		}
 		if (map.allocatedItem != null)
 		{
 			map.allocatedItem.GetComponent<FieldItem>().useInPlay = false;
-			map.allocatedItem.SetActive(false);
+			map.allocatedItem.transform.position = parkPosition;
 		}
 		map.allocatedObs = map.allocatedCoin = map.allocatedItem = null;
 	}
@@ -102,10 +104,10 @@ public class MapGenerator : MonoBehaviour
 		foreach (Map m in mapPool)
 			if (m.useInPlay)
 				prevRet(m);
-		// StartMap never moves: it only comes back in play, with nothing after it.
+		// StartMap comes back to its own spot, in play, with nothing after it.
 		StartMap.next1 = StartMap.next2 = null;
 		StartMap.useInPlay = true;
-		StartMap.gameObject.SetActive(true);
+		StartMap.transform.position = StartMap.position;
 	}
 
 	/// <summary>
@@ -142,7 +144,6 @@ public class MapGenerator : MonoBehaviour
 		if (m.rightDoorColl != null)
 			m.rightDoorColl.isTrigger = false;
 		m.useInPlay = true;
-		m.gameObject.SetActive(true);
 		if (type != MapType.Road)
 			return m;
 
@@ -167,6 +168,8 @@ public class MapGenerator : MonoBehaviour
 			{
 				c.useInPlay = true;
 				m.allocatedCoin = Put(c, m);
+				// A reused pack's coins may have been taken: back to blue at their spots.
+				c.returnCoinGrade();
 				c.ChageCoinPackGrade(globalCoinGrade);
 				// Coins jump over any obstruction but the shutter, which is slid under.
 				if (o != null && o.form != ObstructionForm.Shutter)
@@ -193,7 +196,6 @@ public class MapGenerator : MonoBehaviour
 	{
 		c.transform.position = m.transform.position;
 		c.transform.rotation = m.transform.rotation;
-		c.gameObject.SetActive(true);
 		return c.gameObject;
 	}
 }

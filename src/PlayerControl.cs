@@ -212,8 +212,11 @@ public class PlayerControl : MonoBehaviour
         {
             OnBloodTexture();
             changedTexture = true;
-            gm.playMusic2.SetActive(true);
-            gm.playMusic1.SetActive(false);
+            if (DataManager.Instance.music)
+            {
+                gm.playMusic2.SetActive(true);
+                gm.playMusic1.SetActive(false);
+            }
         }
 
         // Item spawns are spaced at 250 below 500 and at 500 after that. Example: starting at 230
@@ -290,6 +293,8 @@ public class PlayerControl : MonoBehaviour
     public void InitActionState()
     {
         _playerActionState = PlayerActionState.Run;
+        _controller.height = 2.0f;
+        _controller.center = new Vector3(0.05f, 1.0f, 0.35f);
     }
 
     void GameOverByGhost()
@@ -707,7 +712,7 @@ public class PlayerControl : MonoBehaviour
                         //낮은 장애물로 이동
                         Vector3 center = _controller.center;
                         // The controller is shrunk so that it passes under low obstacles. The
-                        // Sliding and Trip exits put back height 2.0 and the standing centre;
+                        // Sliding and Trip exits and InitActionState put back height 2.0 and the standing centre;
                         // change those together with this.
                         center.y = 0.2f;
                         _controller.center = center;

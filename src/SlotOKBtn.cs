@@ -34,6 +34,7 @@ public class SlotOKBtn : MonoBehaviour {
 			obj.transform.FindChild ("Button X").active = false;
 			
 			DataManager.Instance.playerSoul -= 35000;
+			DataManager.Instance.SavePlayerData();
 			
 			string valueString = GameObject.Find("Label Player").GetComponent<UILabel>().text;
 			int value;

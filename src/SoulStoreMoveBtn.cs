@@ -22,5 +22,6 @@ public class SoulStoreMoveBtn : MonoBehaviour {
 
 		NowObject.SetActive(false);
 		SoulObject.SetActive(true);
+		GameObject.FindGameObjectWithTag("GAMEMANAGER").GetComponent<GameManager>().chk1.OnClick();
 	}
 }

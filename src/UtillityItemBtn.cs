@@ -79,7 +79,7 @@ public class UtillityItemBtn : MonoBehaviour {
 					
 					storeData.SetEachItemSlotData(strSlot, strObj);
 					storeData.SetEachSimpleUtillityData(strObj,false);
-					return;
+					break;
 
 				}
 			}

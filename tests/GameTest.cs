@@ -21,7 +21,7 @@ public abstract class GameTest : IDisposable
     protected string Restart()
     {
         Host.Reset();
-        UnityEngine.Random.InitState(7);
+        UnityEngine.Random.InitState(5);
         return Commands.Load();
     }
 

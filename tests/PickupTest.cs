@@ -37,7 +37,7 @@ public class PickupTest : GameTest
             {
                 Vector3 d = Quaternion.Inverse(pc.transform.rotation) * (m.transform.position + m.transform.forward * 6f - pc.transform.position);
                 Obstruction o = m.allocatedObs == null ? null : m.allocatedObs.GetComponent<Obstruction>();
-                if (m.gameObject.activeSelf && Mathf.Abs(d.x) < 2f && d.z > pc.runSpeed * 0.13f && d.z < pc.runSpeed * (m.type == MapType.Holl ? 0.4f : 0.5f) && (m.type == MapType.Holl || dodge && o != null))
+                if (m.useInPlay && Mathf.Abs(d.x) < 2f && d.z > pc.runSpeed * 0.13f && d.z < pc.runSpeed * (m.type == MapType.Holl ? 0.4f : 0.5f) && (m.type == MapType.Holl || dodge && o != null))
                 {
                     cmd = o != null && o.form == ObstructionForm.Shutter ? "key down" : "key up";
                 }
@@ -74,12 +74,17 @@ public class PickupTest : GameTest
         Start();
         CoinStorage cs = Get<CoinStorage>();
         AudioSource a = pc.playerSoundEffector.audio;
+        Assert.Equal(0f, cs.foreground.sliderValue);
         Drive(() => cs.collectedCoin >= 100);
         Assert.Equal(100, Played(a, "coin_gain"));
         Assert.Equal(1, Played(a, "gauge_full"));
         Assert.Contains("label \"120\"", Show("Navi"));
         Assert.Contains("sprite \"mark1\"", Show("Mark"));
         Assert.Equal(0.2f, cs.foreground.sliderValue, 3);
+        CoinPack p = Get<MapGenerator>().coinPackPool[0];
+        Drive(() => !p.useInPlay);
+        Drive(() => p.useInPlay);
+        Assert.All(p.coinOnce, c => Assert.True(c.tr.localPosition == c.localPosition || c.tr.localPosition == c.jumpPosition));
         CoinOne y = null;
         Drive(() => (y = Coins().FirstOrDefault(c => c.grade == CoinColorGrade.Yellow)) != null);
         Assert.InRange(pc.runDistance, 480f, 520f);
@@ -95,15 +100,15 @@ public class PickupTest : GameTest
         Set("storepowerUpUpgrade", "powerUpUpgradeMegaCoin", 3);
         Start();
         CoinStorage cs = Get<CoinStorage>();
-        GameObject mega = Get<MapGenerator>().itemPool[0].gameObject;
+        FieldItem mega = Get<MapGenerator>().itemPool[0];
         foreach (float at in new[] { 230f, 480f, 730f, 1230f })
         {
-            Drive(() => mega.activeSelf);
+            Drive(() => mega.useInPlay);
             Assert.InRange(pc.runDistance, at, at + 30f);
             int before = 0;
             Drive(() => mega.transform.position.y > 100f || (before = cs.collectedCoin) < 0);
             Assert.Equal(before + 100, cs.collectedCoin);
-            Drive(() => !mega.activeSelf);
+            Drive(() => !mega.useInPlay);
         }
 
         Set("storepowerUpUpgrade", "powerUpUpgradeMegaCoin", 0);
@@ -153,7 +158,14 @@ public class PickupTest : GameTest
         float d0 = pc.runDistance;
         Do("click playItemSlot1");
         Assert.All(ahead, m => Assert.True(m.fillCollider.enabled && !m.deadCollider.enabled));
-        Do("wait 28");
+        List<Map> laid = new List<Map>();
+        for (int i = 0; i < 28; i++)
+        {
+            Do("wait 1");
+            laid.AddRange(holes().Except(ahead));
+            Assert.All(holes(), m => Assert.True(m.fillCollider.enabled && !m.deadCollider.enabled));
+        }
+        Assert.NotEmpty(laid);
         Vector3 at = pc.transform.position;
         Do("wait 1");
         Assert.True(pc.isPlaying && pc.runDistance - d0 > 380f && (pc.transform.position - at).magnitude > 20f);

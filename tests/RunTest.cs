@@ -75,13 +75,13 @@ public class RunTest : GameTest
         NormalMenu();
         Do("click Start", "wait 1.1");
         Map start = Get<MapGenerator>().StartMap;
-        Assert.True(start.next1.gameObject.activeSelf);
+        Assert.True(start.next1.useInPlay);
         Do("wait 1");
         Assert.InRange(pc.runDistance, 7f, 9f);
         Assert.Contains("Run: active, label \"" + (int)pc.runDistance + "\"", Show("Run"));
-        Assert.False(start.gameObject.activeSelf);
+        Assert.False(start.useInPlay);
         Assert.Null(pc.enterMap.prev);
-        Assert.True(pc.enterMap.next1.gameObject.activeSelf);
+        Assert.True(pc.enterMap.next1.useInPlay);
         Assert.Equal("Normal", pc.enterMap.GetComponent<MapTextureChange>().rTexture.sharedMaterial.name);
         float speed = pc.runSpeed;
         Drive(100, () => pc.runDistance > 751f);
@@ -90,6 +90,12 @@ public class RunTest : GameTest
         Assert.Equal("Blood", pc.enterMap.GetComponent<MapTextureChange>().rTexture.sharedMaterial.name);
         Assert.Contains("Play Music 2: active", Show("Play Music 2"));
         Assert.Contains("Play Music 1: inactive", Show("Play Music 1"));
+        Drive(10, () => pc.runDistance > 800f);
+        Assert.Equal("Blood", pc.enterMap.next1.GetComponent<MapTextureChange>().rTexture.sharedMaterial.name);
+        Do("click Pause", "click Menu", "click Option", "click Music/off_Btn", "click Back Btn", "click Start", "wait 1.1");
+        pc.runDistance = 751f;
+        Do("wait 0.1");
+        Assert.Contains("Play Music 2: inactive", Show("Play Music 2"));
     }
 
     [Fact] // job 6: tilt by sensitivity, jump, slide, turns by key and swipe, T branch dropped, sliding camera
@@ -104,18 +110,18 @@ public class RunTest : GameTest
         Do("wait 0.5", "key down");
         Assert.Equal(0.1f, pc._controller.height);
         Assert.False(pc.slidingCamera.enabled);
-        Drive(5, () => pc._cornerState == CornerState.EntryPrevious);
+        Drive(30, () => pc._cornerState == CornerState.EntryPrevious && pc.enterCorner.type == MapType.Corner_T);
         Map t = pc.enterCorner, right = t.next2;
-        Assert.Equal(MapType.Corner_T, t.type);
+        float h = Heading();
         Do("key left");
         Drive(2, () => t.next2 == null);
-        Assert.False(right.gameObject.activeSelf);
-        Assert.Equal(270f, Heading(), 1);
+        Assert.False(right.useInPlay);
+        Assert.Equal((h + 270f) % 360f, Heading(), 1);
         Drive(5, () => pc._cornerState == CornerState.EntryPrevious);
-        Assert.Equal(MapType.Corner_L, pc.enterCorner.type);
-        Do("swipe left");
+        bool toRight = pc.enterCorner.type == MapType.Corner_R;
+        Do(toRight ? "swipe right" : "swipe left");
         Drive(1, () => pc._cornerState == CornerState.CornerOut);
-        Assert.Equal(180f, Heading(), 1);
+        Assert.Equal((h + (toRight ? 360f : 180f)) % 360f, Heading(), 1);
         Drive(30, () => pc.slidingCamera.enabled);
         Assert.False(pc.mainCamera.enabled);
         Drive(1.05f);
@@ -127,8 +133,9 @@ public class RunTest : GameTest
     public void HitsEndTheRunOrBringTheGhost()
     {
         NormalMenu();
-        Do("click Start", "wait 6");
+        Do("click Start", "wait 3.1", "key down", "wait 3");
         Assert.Contains("sprite \"02-1\"", Show("Result Image"));
+        Assert.True(pc._controller.height == 2f && pc._controller.center.y == 1f);
         Do("click Restart", "wait 0.2", "key right", "wait 0.2", "key left", "wait 1");
         Assert.Contains("GhostUI: active", Show("GhostUI"));
         Do("wait 1.5");
@@ -152,7 +159,7 @@ public class RunTest : GameTest
         ToMenu();
         pc = Get<PlayerControl>();
         Do("click Start", "wait 1.1");
-        string[] ui = { "Corner Stage", "Left Arrow", "Right Arrow", "Jump Stage", "Up Arrow", "Shutter Stage",
+        string[] ui = { "Corner Stage", "Right Arrow", "Left Arrow", "Jump Stage", "Up Arrow", "Shutter Stage",
             "Down Arrow", "Coin Stage", "Gauge Stage", "Last Stage" };
         List<string> seen = new List<string>();
         string met = "";
@@ -210,13 +217,13 @@ public class RunTest : GameTest
         Assert.True(c.next2.type == MapType.Road && !c.next2.allocatedObs);
         GameObject coin = a.allocatedCoin;
         mg.nextRemove(a);
-        Assert.True(s.useInPlay && !a.allocatedCoin && !coin.activeSelf && !coin.GetComponent<CoinPack>().useInPlay);
-        Assert.DoesNotContain(mg.mapPool, m => m.useInPlay || m.gameObject.activeSelf);
+        Assert.True(s.useInPlay && !a.allocatedCoin && coin.transform.position == mg.parkPosition && !coin.GetComponent<CoinPack>().useInPlay);
+        Assert.DoesNotContain(mg.mapPool, m => m.useInPlay || m.transform.position != mg.parkPosition);
         mg.Initialize(s);
         mg.TutorialGame();
         a = s.next1;
         mg.prevRet(s);
-        Assert.False(s.useInPlay || s.gameObject.activeSelf || !a.useInPlay);
+        Assert.False(s.useInPlay || s.transform.position != mg.parkPosition || !a.useInPlay);
 
         mg.compulsionObstructionType = true;
         mg.compulsionRoadShort = false;
@@ -237,9 +244,9 @@ public class RunTest : GameTest
         one = f.next1.allocatedCoin.GetComponent<CoinPack>().coinOnce[0];
         Assert.Equal(one.localPosition, one.tr.localPosition);
         mg.Initialize(e);
-        Assert.DoesNotContain(mg.mapPool, m => m.useInPlay || m.gameObject.activeSelf);
+        Assert.DoesNotContain(mg.mapPool, m => m.useInPlay || m.transform.position != mg.parkPosition);
         Assert.DoesNotContain(mg.coinPackPool, p => p.useInPlay);
-        Assert.True(s.useInPlay && s.gameObject.activeSelf && s.next1 == null);
+        Assert.True(s.useInPlay && s.transform.position == s.position && s.next1 == null);
 
         mg.ableSpwanItemValue = ItemSpwanAble.MegaCoinOnly;
         mg.NormalGame();

@@ -48,6 +48,8 @@ public class ShopTest : GameTest
         Assert.False(On("Popup Soul"));
         Do("click UtillityCtrl/Soul Store");
         Assert.True(On("SoulCtrl") && !On("UtillityCtrl"));
+        Do("click Tab Utillity");
+        Assert.True(On("UtillityCtrl") && !On("SoulCtrl"));
         Do("click Back");
         Assert.True(On("MenuUI") && !On("ShopUI"));
         Do("click AD", "wait 0.1");
@@ -115,11 +117,13 @@ public class ShopTest : GameTest
         Souls(36000);
         Do("click Store", "click Tab Utillity", "click 5sShield/Button Buy", "click 5sShield/Button Buy", "click 5sShield/Button Use");
         Assert.True(On("itemSlot1/Sprite Icon 5sShield"));
+        Assert.Equal("5sShield", ES2.LoadDictionary<string, string>("storeitemSlotItem")["itemSlot1"]);
         Do("click 5sShield/Button Use");
         Assert.Equal("1", Text("5sShield/Label Number"));
         Do("click itemSlot2/Button X", "click Button OK");
         Assert.True(On("itemSlot2/Button") && !On("itemSlot2/Button X"));
         Assert.Equal("0", Text("Label Player"));
+        Assert.Equal(0u, ES2.Load<uint>("playerplayerSoul"));
         Do("click 5sShield/Button Use", "click itemSlot1/Button");
         Assert.True(On("itemSlot2/Sprite Icon 5sShield") && !On("itemSlot1/Sprite Icon 5sShield"));
         Assert.Equal("1", Text("5sShield/Label Number"));
@@ -149,7 +153,9 @@ public class ShopTest : GameTest
         Assert.Equal("0", Text("Label Player"));
         Do("click Kim/Button Buy");
         Assert.True(On("Kim/Button Select") && On("Darae/Button Buy") && !On("Darae/Button Select"));
-        Do("click Back", "click Start", "wait 2");
+        Do("click Back");
+        Assert.Contains("\"kimPic\"", Show("Ready/Picture"));
+        Do("click Start", "wait 2");
         Assert.True(On("Player/Kim(Clone)") && !On("Player/Darae(Clone)"));
         Do("wait 6");
         Assert.EndsWith("-3\"\n", Show("Result Image"));

@@ -85,8 +85,8 @@ namespace UnityEngine
             max = mid + e;
         }
 
-        // Sideways first: a step into a solid box (not one it was already in) whose top is more than 0.3 above the foot is undone and sent as
-        // OnControllerColliderHit. Then up or down: a downward move stops on the top of a solid box (isGrounded).
+        // Sideways first: the part of a step into a solid box (not one it was already in) whose top is more than 0.3 above the foot is
+        // undone, and the box sent as OnControllerColliderHit. Then up or down: a downward move stops on the top of a solid box (isGrounded).
         public CollisionFlags Move(Vector3 motion)
         {
             if (!Working)
@@ -105,25 +105,23 @@ namespace UnityEngine
             CollisionFlags flags = CollisionFlags.None;
             Vector3 start = transform.position;
             List<BoxCollider> inside = solids.FindAll(Overlaps);
-            transform.position = start + new Vector3(motion.x, 0f, motion.z);
             Vector3 min, max, sMin, sMax;
-            Bounds(out min, out max);
             BoxCollider wall = null;
-            foreach (BoxCollider s in solids)
+            // A blocked step keeps its free part, so the controller slides along what it meets: the whole step,
+            // else x alone, else z alone, else none (the start is never blocked).
+            foreach (Vector3 step in new[] { new Vector3(motion.x, 0f, motion.z), new Vector3(motion.x, 0f, 0f), new Vector3(0f, 0f, motion.z), Vector3.zero })
             {
-                s.Bounds(out sMin, out sMax);
-                if (Overlaps(s) && sMax.y - min.y > StepOffset && !inside.Contains(s))
+                transform.position = start + step;
+                Bounds(out min, out max);
+                BoxCollider hit = solids.Find(s => Overlaps(s) && !inside.Contains(s) && Top(s) - min.y > StepOffset);
+                if (hit == null)
                 {
-                    wall = s;
                     break;
                 }
-            }
-            if (wall != null)
-            {
-                transform.position = start;
+                wall = wall ?? hit;
                 flags |= CollisionFlags.Sides;
-                Bounds(out min, out max);
             }
+            Bounds(out min, out max);
             float dy = motion.y;
             isGrounded = false;
             if (dy <= 0f)
@@ -151,6 +149,13 @@ namespace UnityEngine
                 Engine.Send(gameObject, "OnControllerColliderHit", true, new ControllerColliderHit { controller = this, collider = wall });
             }
             return flags;
+        }
+
+        static float Top(BoxCollider s)
+        {
+            Vector3 sMin, sMax;
+            s.Bounds(out sMin, out sMax);
+            return sMax.y;
         }
 
         bool IsMine(Collider c)
