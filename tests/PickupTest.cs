@@ -158,14 +158,14 @@ public class PickupTest : GameTest
         float d0 = pc.runDistance;
         Do("click playItemSlot1");
         Assert.All(ahead, m => Assert.True(m.fillCollider.enabled && !m.deadCollider.enabled));
-        List<Map> laid = new List<Map>();
+        bool laidDuring = false;
         for (int i = 0; i < 28; i++)
         {
             Do("wait 1");
-            laid.AddRange(holes().Except(ahead));
+            laidDuring |= holes().Except(ahead).Any();
             Assert.All(holes(), m => Assert.True(m.fillCollider.enabled && !m.deadCollider.enabled));
         }
-        Assert.NotEmpty(laid);
+        Assert.True(laidDuring);
         Vector3 at = pc.transform.position;
         Do("wait 1");
         Assert.True(pc.isPlaying && pc.runDistance - d0 > 380f && (pc.transform.position - at).magnitude > 20f);
