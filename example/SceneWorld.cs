@@ -71,14 +71,16 @@ public static class SceneWorld
         cam.AddComponent<NoiseEffect>();
         cam.AddComponent<iTweenEvent>();
 
-        // Three of each kind, active, out of play and parked; StartMap stays where the runner starts.
+        // Three of each kind, active, out of play and parked; StartMap stays where the runner starts. Four coin
+        // packs, laid in turn: a pack comes round two pieces after its return, once its taken coins have landed
+        // (0.55 s at most with the magnet), at the boost's 27 m/s too.
         MapGenerator mg = w.mg = Make.Add<MapGenerator>("MapGenerator", null, true, "MAPGENERATOR");
         mg.StartMap = Piece(MapType.Road, 0);
         mg.StartMap.useInPlay = true;
         mg.StartMap.transform.position = mg.StartMap.position = new Vector3(0f, -1.92f, 0f);
         mg.mapPool = new Map[15];
         mg.obstructionPool = new Obstruction[18];
-        mg.coinPackPool = new CoinPack[3];
+        mg.coinPackPool = new CoinPack[4];
         mg.itemPool = new FieldItem[6];
         for (int i = 0; i < 18; i++)
         {
@@ -92,7 +94,7 @@ public static class SceneWorld
         }
         for (int i = 0; i < 6; i++)
         {
-            if (i < 3)
+            if (i < 4)
             {
                 mg.coinPackPool[i] = Coins(coinStorage);
                 mg.coinPackPool[i].transform.position = mg.parkPosition;

@@ -36,6 +36,10 @@ public class MapGenerator : MonoBehaviour
 	// counts the roads since the last corner, itself included (0 for corners and StartMap).
 	int roadRun;
 
+	// The coin pack laid last. Packs are laid in turn, so a pack comes round again only after the
+	// coins taken from it have finished their flight.
+	int lastPack = -1;
+
 	public void TutorialGame()
 	{
 		Begin(true);
@@ -163,7 +167,13 @@ public class MapGenerator : MonoBehaviour
 		}
 		if (straight ? compulsionCoinGenerate : Random.Range(0, 2) == 0)
 		{
-			CoinPack c = System.Array.Find(coinPackPool, x => !x.useInPlay);
+			CoinPack c = null;
+			for (int k = 0; c == null && k < coinPackPool.Length; k++)
+			{
+				lastPack = (lastPack + 1) % coinPackPool.Length;
+				if (!coinPackPool[lastPack].useInPlay)
+					c = coinPackPool[lastPack];
+			}
 			if (c != null)
 			{
 				c.useInPlay = true;

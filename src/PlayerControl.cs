@@ -712,7 +712,8 @@ public class PlayerControl : MonoBehaviour
                         //낮은 장애물로 이동
                         Vector3 center = _controller.center;
                         // The controller is shrunk so that it passes under low obstacles. The
-                        // Sliding and Trip exits and InitActionState put back height 2.0 and the standing centre;
+                        // Sliding and Trip exits and InitActionState (also run by ReinstatePlayer) put back
+                        // height 2.0 and the standing centre;
                         // change those together with this.
                         center.y = 0.2f;
                         _controller.center = center;
@@ -1494,7 +1495,7 @@ public class PlayerControl : MonoBehaviour
         // out of a fall.
         tr.position = new Vector3(temp.x, -1.92f, temp.z);
         playerAni.Play("run");
-        _playerActionState = PlayerActionState.Run;
+        InitActionState();
     }
 
     public void UseBoost(int sec)

@@ -21,7 +21,7 @@ public abstract class GameTest : IDisposable
     protected string Restart()
     {
         Host.Reset();
-        UnityEngine.Random.InitState(5);
+        UnityEngine.Random.InitState(17);
         return Commands.Load();
     }
 

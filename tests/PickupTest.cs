@@ -81,10 +81,16 @@ public class PickupTest : GameTest
         Assert.Contains("label \"120\"", Show("Navi"));
         Assert.Contains("sprite \"mark1\"", Show("Mark"));
         Assert.Equal(0.2f, cs.foreground.sliderValue, 3);
-        CoinPack p = Get<MapGenerator>().coinPackPool[0];
-        Drive(() => !p.useInPlay);
-        Drive(() => p.useInPlay);
-        Assert.All(p.coinOnce, c => Assert.True(c.tr.localPosition == c.localPosition || c.tr.localPosition == c.jumpPosition));
+        // A pack whose coins were taken, laid again: every coin stands at its spot, its flight over.
+        for (int i = 0; i < 3; i++)
+        {
+            CoinPack p = null;
+            Drive(() => (p = Get<MapGenerator>().coinPackPool.FirstOrDefault(q => q.useInPlay && q.coinOnce.Any(c => c.tr.position.y < -50f))) != null);
+            Vector3 at = p.transform.position;
+            Drive(() => p.useInPlay && p.transform.position != at);
+            Do("wait 0.1");
+            Assert.All(p.coinOnce, c => Assert.True(c.tr.localPosition == c.localPosition || c.tr.localPosition == c.jumpPosition));
+        }
         CoinOne y = null;
         Drive(() => (y = Coins().FirstOrDefault(c => c.grade == CoinColorGrade.Yellow)) != null);
         Assert.InRange(pc.runDistance, 480f, 520f);
@@ -101,13 +107,15 @@ public class PickupTest : GameTest
         Start();
         CoinStorage cs = Get<CoinStorage>();
         FieldItem mega = Get<MapGenerator>().itemPool[0];
+        // The coins stay blue (CoinValues level 0): each coin_gain is one of collectedCoin.
+        AudioSource a = pc.playerSoundEffector.audio;
         foreach (float at in new[] { 230f, 480f, 730f, 1230f })
         {
             Drive(() => mega.useInPlay);
             Assert.InRange(pc.runDistance, at, at + 30f);
             int before = 0;
-            Drive(() => mega.transform.position.y > 100f || (before = cs.collectedCoin) < 0);
-            Assert.Equal(before + 100, cs.collectedCoin);
+            Drive(() => mega.transform.position.y > 100f || (before = cs.collectedCoin - Played(a, "coin_gain")) < 0);
+            Assert.Equal(before + 100, cs.collectedCoin - Played(a, "coin_gain"));
             Drive(() => !mega.useInPlay);
         }
 
@@ -135,6 +143,9 @@ public class PickupTest : GameTest
         Do("click playItemSlot1");
         Assert.Contains("sprite \"30초부활\" (disabled)", Show("playItemSlot1"));
         Assert.Contains("Reinstate Sound: active", Show("Reinstate Sound"));
+        Drive(() => pc._cornerState == CornerState.EntryPrevious);
+        Do("key down", "wait 1");
+        Assert.True(pc.isPlaying && !pc.isReinstate && pc._controller.height == 2f && pc._controller.center.y == 1f);
         DriveFor(30.5f);
         Assert.Contains("Reinstate Sound: inactive", Show("Reinstate Sound"));
         Do("click playItemSlot2");

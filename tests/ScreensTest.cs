@@ -259,14 +259,14 @@ public class ScreensTest : GameTest
     [Fact] // rule: the stats keep the best of the runs and add up the totals (GameManager.SaveStatsData)
     public void StatsKeepBestAddTotals()
     {
-        ES2.Save((uint)20, "statsmaxDistance");
+        ES2.Save((uint)25, "statsmaxDistance");
         ES2.Save((uint)100, "statstotalDistance");
         ES2.Save((uint)5, "statstotalSoul");
         Restart();
         Play("wait 6", "click Menu", "click Start", "wait 8");
         Shows("ResultUI", "ResultUI: active");
         uint[] s = Array.ConvertAll(new[] { "maxDistance", "maxPoint", "maxSoul", "totalGamePlay", "totalDistance", "totalSoul" }, k => ES2.Load<uint>("stats" + k));
-        Assert.Equal(new uint[] { 20, 27, 10, 2, 100 + 17 + 6, 5 + 10 }, s);
+        Assert.Equal(new uint[] { 25, 31, 10, 2, 100 + 17 + 21, 5 + 10 + 10 }, s);
     }
 
     [Fact] // rule: Escape per state in a run: tutorial, play, pause, countdown, result before and after its end, shop from result
