@@ -27,14 +27,17 @@ public class CoinStorage : MonoBehaviour {
 			coinMark.transform.localScale = new Vector3(36,46,1);
 		}
 		else if(progressiveCoin/100 == 2){
+			coinMark.enabled = true;
 			coinMark.spriteName = "mark2";
 			coinMark.transform.localScale = new Vector3(49,77,1);
 		}
 		else if(progressiveCoin/100 == 3){
+			coinMark.enabled = true;
 			coinMark.spriteName = "mark3";
 			coinMark.transform.localScale = new Vector3(89,83,1);
 		}
 		else if(progressiveCoin/100 == 4){
+			coinMark.enabled = true;
 			coinMark.spriteName = "mark4";
 		}
 		// The bonus fires only when progress lands exactly on a hundred. A pickup from 99 to 101

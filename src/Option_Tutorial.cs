@@ -12,6 +12,7 @@ public class Option_Tutorial : MonoBehaviour {
 				onTuto.spriteName = "05";
 
 				DataManager.Instance.tutorial = false;
+				DataManager.Instance.SaveOptionData();
 			}
 		} else if(gameObject.name == "on_Btn") {
 			if(onTuto.spriteName == "05") {
@@ -19,6 +20,7 @@ public class Option_Tutorial : MonoBehaviour {
 				onTuto.spriteName = "04";
 
 				DataManager.Instance.tutorial = true;
+				DataManager.Instance.SaveOptionData();
 			}
 		}
 	}

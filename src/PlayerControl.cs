@@ -6,6 +6,7 @@ public class PlayerControl : MonoBehaviour
     // 게임이 여러번 될때두식하게 해줌
     public int gameIndex;
     public int magnetIndex;
+    public int reinstateIndex;
 
 
     // 캐릭터
@@ -1319,6 +1320,8 @@ public class PlayerControl : MonoBehaviour
 
     IEnumerator ItemReinstate()
     {
+        int gIndex = gameIndex;
+        int reinstateNum = ++reinstateIndex;
 
         if (DataManager.Instance.sound)
         {
@@ -1330,9 +1333,14 @@ public class PlayerControl : MonoBehaviour
         reinstateItemEffect.SetActive(true);
 
 
-        // The revive lasts 30 seconds. It has no gameIndex guard, so when this timer ends it
-        // clears isReinstate whenever that is.
+        // The revive lasts 30 seconds. Like the magnet, the timer ends only the revive it began:
+        // not one of a later run (the tutorial's own too) nor a later revive in this run.
         yield return new WaitForSeconds(30);
+
+        if (gIndex != gameIndex || reinstateNum != reinstateIndex)
+        {
+            yield break;
+        }
 
         if (reinstateItemEffect)
         {
@@ -1580,6 +1588,7 @@ public class PlayerControl : MonoBehaviour
             gm.reinstateSound.SetActive(true);
         }
 
+        reinstateIndex++;
         isReinstate = true;
         usingItem = true;
         reinstateItemEffect.SetActive(true);
@@ -1690,7 +1699,7 @@ public class PlayerControl : MonoBehaviour
         coinStorage.coinLabel.text = "0";
         gm.pauseCoin.text = "0";
 
-        mg.globalCoinGrade = 1;
+        mg.globalCoinGrade = coinGrade;
 
         if (DataManager.Instance.tutorial)
         {

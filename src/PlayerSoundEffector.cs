@@ -244,7 +244,7 @@ public class PlayerSoundEffector : MonoBehaviour
 			Debug.Log ("isSheild AudioClip is null");
 		}
 		
-		if(DataManager.Instance.sound)
+		else if(DataManager.Instance.sound)
 			audio.PlayOneShot(is_sheild);
 	}
 
@@ -255,7 +255,7 @@ public class PlayerSoundEffector : MonoBehaviour
 			Debug.Log ("isBooster AudioClip is null");
 		}
 
-		if(DataManager.Instance.sound)
+		else if(DataManager.Instance.sound)
 			audio.PlayOneShot(is_booster);
 	}
 
@@ -266,7 +266,7 @@ public class PlayerSoundEffector : MonoBehaviour
 			Debug.Log ("is_revivial AudioClip is null");
 		}
 		
-		if(DataManager.Instance.sound)
+		else if(DataManager.Instance.sound)
 			audio.PlayOneShot(is_revivial);
 	}
 
@@ -277,7 +277,7 @@ public class PlayerSoundEffector : MonoBehaviour
 			Debug.Log ("isSheild AudioClip is null");
 		}
 		
-		if(DataManager.Instance.sound)
+		else if(DataManager.Instance.sound)
 			audio.PlayOneShot(is_magent);
 	}
 
@@ -288,7 +288,7 @@ public class PlayerSoundEffector : MonoBehaviour
 			Debug.Log ("itemGain AudioClip is null");
 		}
 		
-		if(DataManager.Instance.sound)
+		else if(DataManager.Instance.sound)
 			audio.PlayOneShot(item_gain);
 	}
 	
@@ -299,7 +299,7 @@ public class PlayerSoundEffector : MonoBehaviour
 			Debug.Log ("gauge_full AudioClip is null");
 		}
 		
-		if(DataManager.Instance.sound)
+		else if(DataManager.Instance.sound)
 			audio.PlayOneShot(gauge_full);
 	}
 

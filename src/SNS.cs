@@ -88,6 +88,7 @@ public class SNS : MonoBehaviour {
 		tex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
 		tex.Apply();
 		byte[] screenshot = tex.EncodeToPNG();
+		Destroy(tex);
 		
 		var wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");		wwwForm.AddField("message", "검은복도의 "+ RecordInt + "의 최고 점수를 확인하세요!");

@@ -146,8 +146,9 @@ public class PickupTest : GameTest
         Drive(() => pc._cornerState == CornerState.EntryPrevious);
         Do("key down", "wait 1");
         Assert.True(pc.isPlaying && !pc.isReinstate && pc._controller.height == 2f && pc._controller.center.y == 1f);
-        DriveFor(30.5f);
+        DriveFor(3f);
         Assert.Contains("Reinstate Sound: inactive", Show("Reinstate Sound"));
+        // The unlimited revival, taken before the spent 30 s one's timer ends, outlasts that timer.
         Do("click playItemSlot2");
         DriveFor(31f);
         Assert.Contains("Reinstate Sound: active", Show("Reinstate Sound"));
@@ -160,6 +161,12 @@ public class PickupTest : GameTest
         Assert.True(pc.isPlaying);
         DriveFor(1f);
         Assert.Contains("Barrier Sound: inactive", Show("Barrier Sound"));
+
+        // A 30 s revival's timer left from a run quit by the menu leaves the tutorial's revive on.
+        Set("storeitemSlotItem", "itemSlot1", "30sRevival");
+        Start();
+        Do("click playItemSlot1", "click Pause", "click Menu", "click Option", "click Tutorial/on_Btn", "click Back Btn", "click Start", "wait 31");
+        Assert.True(pc.isTutorial && pc.isReinstate);
 
         Set("storeitemSlotItem", "itemSlot1", "2500mBoost");
         Start();

@@ -365,8 +365,13 @@ namespace UnityEngine
                 }
                 return;
             }
-            Component component = (Component)obj;
-            if (!(component is Transform))
+            Component component = obj as Component;
+            if (component == null)
+            {
+                // An asset such as a texture: only marked destroyed.
+                obj.destroyed = true;
+            }
+            else if (!(component is Transform))
             {
                 Drop(component);
                 component.gameObject.components.Remove(component);
