@@ -14,6 +14,5 @@ public class CashItemBtn : MonoBehaviour {
 	void OnClick()
 	{
 		GameObject obj = GameObject.FindGameObjectWithTag("StoreUI");
-		string username;
 	}
 }

@@ -116,8 +116,7 @@ public class InApp : MonoBehaviour
 	void updateCoinUI(int changeCoin)
 	{
 		UILabel lbl = GameObject.Find ("Label Player").GetComponent<UILabel> ();
-		int currentCoin;
-		currentCoin = Int32.Parse (lbl.text);
+		int currentCoin = Int32.Parse (lbl.text);
 
 		currentCoin += changeCoin;
 

@@ -11,17 +11,12 @@ public class ItemSlotUse : MonoBehaviour
 	/// </summary>
 	void OnClick()
 	{
-        string itemSlot;
-
-        string hide;
 		// Converting an enum to a string gives its member name, for example itemSlot1, which is
 		// the dictionary key.
-		itemSlot = System.Convert.ToString (itemSlotNum);
-        string itemIn;
+		string itemSlot = System.Convert.ToString (itemSlotNum);
 	    // The dictionary indexer throws if this key is missing.
-	    itemIn = DataManager.Instance.itemSlotItem[itemSlot];
+	    string itemIn = DataManager.Instance.itemSlotItem[itemSlot];
 
-        GameObject playItemSlot;
         if (itemIn != "none")
         {
             DataManager.Instance.itemSlotItem[itemSlot] = "none";
@@ -43,20 +38,14 @@ public class ItemSlotUse : MonoBehaviour
 
             // GameObject.Find returns only active objects, and every icon child named below must
             // exist, or the next lines throw.
-            playItemSlot = GameObject.Find(itemSlot);
-            hide = "Sprite Icon 5sShield";
+            GameObject playItemSlot = GameObject.Find(itemSlot);
             // All six icons are hidden whichever item the slot held.
-            playItemSlot.transform.FindChild(hide).active = false;
-            hide = "Sprite Icon 10sShield";
-            playItemSlot.transform.FindChild(hide).active = false;
-            hide = "Sprite Icon 30sRevival";
-            playItemSlot.transform.FindChild(hide).active = false;
-            hide = "Sprite Icon Revival";
-            playItemSlot.transform.FindChild(hide).active = false;
-            hide = "Sprite Icon 1000mBoost";
-            playItemSlot.transform.FindChild(hide).active = false;
-            hide = "Sprite Icon 2500mBoost";
-            playItemSlot.transform.FindChild(hide).active = false;
+            playItemSlot.transform.FindChild("Sprite Icon 5sShield").active = false;
+            playItemSlot.transform.FindChild("Sprite Icon 10sShield").active = false;
+            playItemSlot.transform.FindChild("Sprite Icon 30sRevival").active = false;
+            playItemSlot.transform.FindChild("Sprite Icon Revival").active = false;
+            playItemSlot.transform.FindChild("Sprite Icon 1000mBoost").active = false;
+            playItemSlot.transform.FindChild("Sprite Icon 2500mBoost").active = false;
         }
 	}
 }

@@ -448,7 +448,7 @@ public class PlayerControl : MonoBehaviour
             // generator while putting it out of reach.
             other.transform.position += new Vector3(0, 700, 0);
             getItemEffect.transform.position = playerEffectPos.position;
-            getItemEffect.GetComponent<ParticleSystem>().Play();
+            getItemEffect.Play();
             
 
             if (other.gameObject.name == "MegaCoin")
@@ -648,8 +648,7 @@ public class PlayerControl : MonoBehaviour
                 if (_controller.isGrounded)
                 {
 
-                    Vector3 temp = tr.right * (Input.acceleration.x * accelerationValue);
-                    _velocity += temp;
+                    _velocity += tr.right * (Input.acceleration.x * accelerationValue);
 
                     playerSoundEffector.PlayRun();
 
@@ -736,12 +735,8 @@ public class PlayerControl : MonoBehaviour
 
                 // The jump impulse is added on top of the Run velocity from the last frame, and
                 // the state moves to Jump in the same frame, so the impulse is applied only once.
-                Vector3 temp1 = tr.up * jumpSpeed;
-                Vector3 temp2 = tr.right * (Input.acceleration.x * accelerationValue);
-
-
-                _velocity += temp1;
-                _velocity += temp2;
+                _velocity += tr.up * jumpSpeed;
+                _velocity += tr.right * (Input.acceleration.x * accelerationValue);
                 _playerActionState = PlayerActionState.Jump;
 
                 break;
@@ -750,12 +745,11 @@ public class PlayerControl : MonoBehaviour
 
                 // The vertical speed is carried across the rebuild of the horizontal velocity, so
                 // the jump arc from JumpReady is kept.
-                float tmp = _velocity.y;
+                float ySpeed = _velocity.y;
 
-                Vector3 tmp1 = tr.right * (Input.acceleration.x * accelerationValue);
                 _velocity = tr.forward * runSpeed;
-                _velocity += tmp1;
-                _velocity.y = tmp;
+                _velocity += tr.right * (Input.acceleration.x * accelerationValue);
+                _velocity.y = ySpeed;
 
                 // 땅에 닿으면
                 if (_controller.isGrounded)
@@ -769,9 +763,8 @@ public class PlayerControl : MonoBehaviour
 
             case PlayerActionState.Sliding:
 
-                Vector3 tmp_ = tr.right * (Input.acceleration.x * accelerationValue);
                 _velocity = tr.forward * runSpeed;
-                _velocity += tmp_;
+                _velocity += tr.right * (Input.acceleration.x * accelerationValue);
 
                 _slidingTimeCount += Time.deltaTime;
 
@@ -789,8 +782,7 @@ public class PlayerControl : MonoBehaviour
                 // added on top of the velocity that is still held. The bump fires after 0.1 s
                 // whatever the frame rate.
                 bumpReadyPos += -10;
-                Vector3 temp3 = tr.right * bumpReadyPos;
-                _velocity += temp3;
+                _velocity += tr.right * bumpReadyPos;
                 bumpReadyTime += Time.deltaTime;
 
                 if (bumpReadyTime >= 0.1f)
@@ -817,8 +809,7 @@ public class PlayerControl : MonoBehaviour
             case PlayerActionState.RightBumpReady:
                 bumpReadyPos += 10;
 
-                Vector3 temp4 = tr.right * bumpReadyPos;
-                _velocity += temp4;
+                _velocity += tr.right * bumpReadyPos;
                 bumpReadyTime += Time.deltaTime;
 
                 if (bumpReadyTime >= 0.1f)
@@ -915,8 +906,7 @@ public class PlayerControl : MonoBehaviour
         // 슬라이딩 조작이 된다
         if(_playerActionState == PlayerActionState.Sliding)
         {
-            Vector3 temp3 = tr.right * (Input.acceleration.x * accelerationValue);
-            _velocity += temp3;
+            _velocity += tr.right * (Input.acceleration.x * accelerationValue);
 
         }
 
@@ -924,8 +914,7 @@ public class PlayerControl : MonoBehaviour
         // 자동 움직임의 이동제공
         if (isAuto)
         {
-            Vector3 tmp = tr.right * (Input.acceleration.x * accelerationValue);
-            _velocity += tmp;
+            _velocity += tr.right * (Input.acceleration.x * accelerationValue);
             _controller.Move(_velocity * Time.deltaTime);
         }
         else

@@ -37,8 +37,7 @@ public class SlotOKBtn : MonoBehaviour {
 			DataManager.Instance.SavePlayerData();
 			
 			string valueString = GameObject.Find("Label Player").GetComponent<UILabel>().text;
-			int value;
-			value = int.Parse(valueString);
+			int value = int.Parse(valueString);
 			value -= 35000;
 			GameObject.Find("Label Player").GetComponent<UILabel>().text = value.ToString();
 		}

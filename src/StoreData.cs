@@ -150,16 +150,13 @@ public class StoreData : MonoBehaviour {
 		
 		string strUpgradeName = "powerUpUpgrade" + strObj;
 		string strPriceName = "powerUpPrice" + strObj;
-		string strExplanName = "powerUpExplan" + strObj;
 
 		int iUpgrade = DataManager.Instance.powerUpUpgrade[strUpgradeName];
 		int iPrice = 0;
-		string strTmp, strExplan;
+		string strTmp;
 		
 		Transform tr = null;
-		Transform objPowerUp_ = null;
-
-		objPowerUp_ = objPowerUp.transform.FindChild(strObj);
+		Transform objPowerUp_ = objPowerUp.transform.FindChild(strObj);
 		
 		// At 5 the upgrade button and price are hidden and "Sprite M" is shown in their place.
 		if ( iUpgrade < 5 ) 
@@ -169,8 +166,6 @@ public class StoreData : MonoBehaviour {
 			
 			tr = objPowerUp_.transform.FindChild("Label Price");
 			tr.GetComponent<UILabel>().text = System.Convert.ToString(iPrice);
-
-			strExplan = strExplanName + "Level" + (iUpgrade + 1);
 
 			Debug.Log("upgrade string  ===> " + strObj);
 			Debug.Log("upgrade int  ===> " + iUpgrade);
@@ -210,9 +205,7 @@ public class StoreData : MonoBehaviour {
 		string strTmp = "utillityNumber" + strObj;
 		int iNumber = DataManager.Instance.utillityNumber[strTmp];
 		Transform tr;
-		Transform objUtillity_ = null;
-		
-		objUtillity_ = objUtillity.transform.FindChild(strObj);
+		Transform objUtillity_ = objUtillity.transform.FindChild(strObj);
 		
 		tr = objUtillity_.transform.FindChild("Label Number");
 		tr.GetComponent<UILabel>().text = System.Convert.ToString(iNumber);
@@ -223,9 +216,7 @@ public class StoreData : MonoBehaviour {
 		string strTmp = "utillityPrice" + strObj;
 		int iPrice = DataManager.Instance.utillityPrice[strTmp];
 		Transform tr;
-		Transform objUtillity_ = null;
-		
-		objUtillity_ = objUtillity.transform.FindChild(strObj);
+		Transform objUtillity_ = objUtillity.transform.FindChild(strObj);
 		
 		tr = objUtillity_.transform.FindChild("Label Price");
 		tr.GetComponent<UILabel>().text = System.Convert.ToString(iPrice);
@@ -267,31 +258,15 @@ public class StoreData : MonoBehaviour {
 	void SetItemSlotDataDeActive( string strSlotName )
 	{
 		Transform objItemData = GetItemSlotRef(strSlotName);
-		string strTmp;
 
-		strTmp = "Sprite Icon 5sShield";
-		objItemData.transform.FindChild(strTmp).active = false;
-
-		strTmp = "Sprite Icon 10sShield";
-		objItemData.transform.FindChild(strTmp).active = false;
-
-		strTmp = "Sprite Icon 30sRevival";
-		objItemData.transform.FindChild(strTmp).active = false;
-
-		strTmp = "Sprite Icon Revival";
-		objItemData.transform.FindChild(strTmp).active = false;
-
-		strTmp = "Sprite Icon 1000mBoost";
-		objItemData.transform.FindChild(strTmp).active = false;
-
-		strTmp = "Sprite Icon 2500mBoost";
-		objItemData.transform.FindChild(strTmp).active = false;
-
-		strTmp = "Button";
-		objItemData.transform.FindChild(strTmp).active = false;
-		
-		strTmp = "Button X";
-		objItemData.transform.FindChild(strTmp).active = false;
+		objItemData.transform.FindChild("Sprite Icon 5sShield").active = false;
+		objItemData.transform.FindChild("Sprite Icon 10sShield").active = false;
+		objItemData.transform.FindChild("Sprite Icon 30sRevival").active = false;
+		objItemData.transform.FindChild("Sprite Icon Revival").active = false;
+		objItemData.transform.FindChild("Sprite Icon 1000mBoost").active = false;
+		objItemData.transform.FindChild("Sprite Icon 2500mBoost").active = false;
+		objItemData.transform.FindChild("Button").active = false;
+		objItemData.transform.FindChild("Button X").active = false;
 	}
 
 	/// <summary>
