@@ -19,7 +19,7 @@ public class CharacterBuyBtn : MonoBehaviour {
 			DataManager.Instance.characterBuy[name] = true;
 			DataManager.Instance.playerSoul -= (uint)DataManager.Instance.characterPrice[name];
 
-			sd.SetEachCharaterData(name);
+			sd.SetEachCharacterData(name);
 
 			DataManager.Instance.SaveStoreData();
 			DataManager.Instance.SavePlayerData();

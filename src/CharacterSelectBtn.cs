@@ -11,7 +11,7 @@ public class CharacterSelectBtn : MonoBehaviour {
 		GameObject obj = GameObject.FindGameObjectWithTag("StoreUI");
 		StoreData sd = obj.GetComponent<StoreData>();
 
-		sd.SetEachCharaterSelectData(name);
+		sd.SetEachCharacterSelectData(name);
 		DataManager.Instance.SaveStoreData();
 	}
 }

@@ -11,7 +11,7 @@ public class CoinPack : MonoBehaviour {
 	/// Grade 2 alternates by sequence: even is yellow, odd is blue. Grade 3 cycles blue, yellow,
 	/// red for remainders 0, 1 and 2. Any other grade leaves the colours as they are.
 	/// </summary>
-	public void ChageCoinPackGrade(int grade){
+	public void ChangeCoinPackGrade(int grade){
 		if(grade == 2){
 			foreach(CoinOne co in coinOnce){
 				if(co.coinSequence%2 == 0){

@@ -9,7 +9,7 @@ public class CoinStorage : MonoBehaviour {
 	public int progressiveCoin;
 	public PlayerSoundEffector _sound;
 
-	public void AccureCoinStorage(int addcoin){
+	public void AccrueCoinStorage(int addcoin){
 
 		collectedCoin += addcoin;
 		progressiveCoin += addcoin;
@@ -66,14 +66,14 @@ public class CoinStorage : MonoBehaviour {
 
 
 
-	public void EmptyProgressvieCoin(){
+	public void EmptyProgressiveCoin(){
 		coinMark.enabled = false;
 		progressiveCoin = 0;
 		foreground.sliderValue = 0.0f;
 	}
 
 	public void PickUpCoin(int coinGrade){
-		AccureCoinStorage(coinGrade);
+		AccrueCoinStorage(coinGrade);
 		_sound.PlayCoinGain();
 	}
 
@@ -81,25 +81,25 @@ public class CoinStorage : MonoBehaviour {
 		Debug.Log ("!!!!!");
 		_sound.PlayitemGain();
 		// Levels outside 1 to 5 grant nothing, though the sound still plays.
-		int coinValue = DataManager.Instance.powerUpUpgrade["powerUpUpgradeMegaCoin"];
-		if(coinValue == 1){
-			AccureCoinStorage(50);
+		int megaCoinGrade = DataManager.Instance.powerUpUpgrade["powerUpUpgradeMegaCoin"];
+		if(megaCoinGrade == 1){
+			AccrueCoinStorage(50);
 			hud.Add("+50",Color.cyan,0.2f);
 		}
-		else if(coinValue == 2){
-			AccureCoinStorage(75);
+		else if(megaCoinGrade == 2){
+			AccrueCoinStorage(75);
 			hud.Add("+75",Color.cyan,0.2f);
 		}
-		else if(coinValue == 3){
-			AccureCoinStorage(100);
+		else if(megaCoinGrade == 3){
+			AccrueCoinStorage(100);
 			hud.Add("+100",Color.cyan,0.2f);
 		}
-		else if(coinValue == 4){
-			AccureCoinStorage(125);
+		else if(megaCoinGrade == 4){
+			AccrueCoinStorage(125);
 			hud.Add("+125",Color.cyan,0.2f);
 		}
-		else if(coinValue == 5){
-			AccureCoinStorage(150);
+		else if(megaCoinGrade == 5){
+			AccrueCoinStorage(150);
 			hud.Add("+150",Color.cyan,0.2f);
 		}
 		CheckCoinMark();

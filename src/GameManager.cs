@@ -245,8 +245,8 @@ public class GameManager : MonoBehaviour
 
         // The score shown on pause is distance plus coins, e.g. "1200" and "35" give 1235.
         // int.Parse throws if either label is not a plain integer.
-        int FourString = int.Parse(pauseLength.text) + int.Parse(pauseCoin.text);
-        pauseScore.text = FourString.ToString();
+        int score = int.Parse(pauseLength.text) + int.Parse(pauseCoin.text);
+        pauseScore.text = score.ToString();
 
         // Moving PlayUI to y = -2000 takes it off screen without deactivating it, so its scripts
         // keep running.
@@ -305,7 +305,7 @@ public class GameManager : MonoBehaviour
         Time.timeScale = 1.0f;
         playMusic1.SetActive(false);
         playMusic2.SetActive(false);
-        pc.GameOverToRemuse();
+        pc.GameOverToResume();
         pc.InitActionState();
         pc.MapDelete();
         pc.ModelDelete();
@@ -338,7 +338,7 @@ public class GameManager : MonoBehaviour
 
         playMusic1.SetActive(false);
         playMusic2.SetActive(false);
-        pc.GameOverToRemuse();
+        pc.GameOverToResume();
         pc.InitActionState();
 
         PlayUI.transform.localPosition = new Vector3(0f, -2000f, 0f);
@@ -550,7 +550,7 @@ public class GameManager : MonoBehaviour
     
 
     /// <summary>
-    /// A new TweenAlpha is added on each call; DestoryTweenAlpha removes it when the tween ends so
+    /// A new TweenAlpha is added on each call; DestroyTweenAlpha removes it when the tween ends so
     /// repeat catches do not stack components.
     /// </summary>
     public void AddTweenAlpha()
@@ -560,10 +560,10 @@ public class GameManager : MonoBehaviour
         _tweenAlpha.from = 1f;
         _tweenAlpha.to = 0f;
         _tweenAlpha.eventReceiver = gameObject;
-        _tweenAlpha.callWhenFinished = "DestoryTweenAlpha";
+        _tweenAlpha.callWhenFinished = "DestroyTweenAlpha";
     }
 
-    public void DestoryTweenAlpha()
+    public void DestroyTweenAlpha()
     {
         Destroy(GhostSprite.GetComponent<TweenAlpha>());
     }

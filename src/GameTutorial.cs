@@ -54,7 +54,7 @@ public class GameTutorial : MonoBehaviour {
 
     public void openLastStructure()
     {
-        StartCoroutine(lastStrurcture());
+        StartCoroutine(lastStructure());
     }
 
     IEnumerator leftArr()
@@ -87,7 +87,7 @@ public class GameTutorial : MonoBehaviour {
         _downArrow.SetActive(false);
     }
 
-    IEnumerator lastStrurcture()
+    IEnumerator lastStructure()
     {
         lastStageUI.SetActive(true);
         yield return new WaitForSeconds(2f);

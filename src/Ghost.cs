@@ -23,7 +23,7 @@ public class Ghost : MonoBehaviour {
 		sf.wantedDistance = 4.5f;
 	}
 
-	public void TracrePlayer()
+	public void TracePlayer()
 	{
 		sf.wantedDistance = 3f;
 	}

@@ -152,49 +152,49 @@ public class MapGenerator : MonoBehaviour
 			return m;
 
 		// Nothing right after a corner; forced (and of the forced form) in the tutorial, else one time in two.
-		Obstruction o = null;
+		Obstruction obs = null;
 		if (!afterCorner && (straight ? compulsionObstructionType : Random.Range(0, 2) == 0))
 		{
-			ObstructionForm f = straight && compulsionObstructionEsael ? ObstructionForm.Easel
+			ObstructionForm form = straight && compulsionObstructionEsael ? ObstructionForm.Easel
 				: straight && compulsionObstructionShutter ? ObstructionForm.Shutter
 				: (ObstructionForm)Random.Range(0, (int)ObstructionForm.Trip + 1);
-			o = System.Array.Find(obstructionPool, x => !x.useInPlay && x.form == f);
-			if (o != null)
+			obs = System.Array.Find(obstructionPool, x => !x.useInPlay && x.form == form);
+			if (obs != null)
 			{
-				o.useInPlay = true;
-				m.allocatedObs = Put(o, m);
+				obs.useInPlay = true;
+				m.allocatedObs = Put(obs, m);
 			}
 		}
 		if (straight ? compulsionCoinGenerate : Random.Range(0, 2) == 0)
 		{
-			CoinPack c = null;
-			for (int k = 0; c == null && k < coinPackPool.Length; k++)
+			CoinPack pack = null;
+			for (int k = 0; pack == null && k < coinPackPool.Length; k++)
 			{
 				lastPack = (lastPack + 1) % coinPackPool.Length;
 				if (!coinPackPool[lastPack].useInPlay)
-					c = coinPackPool[lastPack];
+					pack = coinPackPool[lastPack];
 			}
-			if (c != null)
+			if (pack != null)
 			{
-				c.useInPlay = true;
-				m.allocatedCoin = Put(c, m);
+				pack.useInPlay = true;
+				m.allocatedCoin = Put(pack, m);
 				// A reused pack's coins may have been taken: back to blue at their spots.
-				c.returnCoinGrade();
-				c.ChageCoinPackGrade(globalCoinGrade);
+				pack.returnCoinGrade();
+				pack.ChangeCoinPackGrade(globalCoinGrade);
 				// Coins jump over any obstruction but the shutter, which is slid under.
-				if (o != null && o.form != ObstructionForm.Shutter)
-					c.jumpPosition();
+				if (obs != null && obs.form != ObstructionForm.Shutter)
+					pack.jumpPosition();
 			}
 		}
 		if (!straight && itemSpawn && ableSpwanItemValue != ItemSpwanAble.None)
 		{
 			string kind = ableSpwanItemValue == ItemSpwanAble.MegaCoinOnly
 				|| ableSpwanItemValue == ItemSpwanAble.Twice && Random.Range(0, 2) == 0 ? "MegaCoin" : "Magnet";
-			FieldItem i = System.Array.Find(itemPool, x => !x.useInPlay && x.name == kind);
-			if (i != null)
+			FieldItem item = System.Array.Find(itemPool, x => !x.useInPlay && x.name == kind);
+			if (item != null)
 			{
-				i.useInPlay = true;
-				m.allocatedItem = Put(i, m);
+				item.useInPlay = true;
+				m.allocatedItem = Put(item, m);
 			}
 			itemSpawn = false;
 		}

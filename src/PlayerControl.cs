@@ -252,7 +252,7 @@ public class PlayerControl : MonoBehaviour
     /// Stops the run like GameOver, but leaves music, screen effects and the results alone so that
     /// play can resume.
     /// </summary>
-    public void GameOverToRemuse()
+    public void GameOverToResume()
     {
         collectorOn.enabled = false;
         magnetItemEffect.Stop();
@@ -260,7 +260,7 @@ public class PlayerControl : MonoBehaviour
         _controller.enabled = false;
         isPlaying = false;
 
-        coinStorage.EmptyProgressvieCoin();
+        coinStorage.EmptyProgressiveCoin();
 
     }
 
@@ -275,7 +275,7 @@ public class PlayerControl : MonoBehaviour
         _controller.enabled = false;
         isPlaying = false;
 
-        coinStorage.EmptyProgressvieCoin();
+        coinStorage.EmptyProgressiveCoin();
 
         _ne.enabled = true;
         _neSliding.enabled = true;
@@ -308,7 +308,7 @@ public class PlayerControl : MonoBehaviour
         _controller.enabled = false;
         isPlaying = false;
 
-        coinStorage.EmptyProgressvieCoin();
+        coinStorage.EmptyProgressiveCoin();
 
         _ne.enabled = true;
         _neSliding.enabled = true;
@@ -1004,7 +1004,7 @@ public class PlayerControl : MonoBehaviour
         // PlaySettings bumped gameIndex, cannot restore HP in the current run.
         int _gIndex = gameIndex;
 
-        ghostModel.TracrePlayer();
+        ghostModel.TracePlayer();
         yield return new WaitForSeconds(7);
 
         // HP is restored to 2 only if the player took no second hit during the 7 seconds; a hit in
@@ -1043,7 +1043,7 @@ public class PlayerControl : MonoBehaviour
         {
             playerHp--;
         }
-        coinStorage.EmptyProgressvieCoin();
+        coinStorage.EmptyProgressiveCoin();
 
         if (playerHp == 0)
         {
@@ -1082,7 +1082,7 @@ public class PlayerControl : MonoBehaviour
             playerHp--;
         }
         
-        coinStorage.EmptyProgressvieCoin();
+        coinStorage.EmptyProgressiveCoin();
 
         // HP 1 means the first hit: the ghost starts chasing and TracingGhost gives 7 seconds
         // before HP is restored to 2.
@@ -1248,22 +1248,22 @@ public class PlayerControl : MonoBehaviour
     public void checkReleaseitem()
     {
         // 두 표본 일단 불러다 놔
-        int _grade1 = DataManager.Instance.powerUpUpgrade["powerUpUpgradeMegaCoin"];
-        int _grade2 = DataManager.Instance.powerUpUpgrade["powerUpUpgradeCoinMagnet"];
+        int megaCoinGrade = DataManager.Instance.powerUpUpgrade["powerUpUpgradeMegaCoin"];
+        int magnetGrade = DataManager.Instance.powerUpUpgrade["powerUpUpgradeCoinMagnet"];
         // 하나라도 활성화된 상태
-        if (_grade1 > 0 && _grade2 > 0)
+        if (megaCoinGrade > 0 && magnetGrade > 0)
         {
             mg.ableSpwanItemValue = ItemSpwanAble.Twice;
         }
-        else if (_grade1 > 0 && _grade2 == 0)
+        else if (megaCoinGrade > 0 && magnetGrade == 0)
         {
             mg.ableSpwanItemValue = ItemSpwanAble.MegaCoinOnly;
         }
-        else if (_grade1 == 0 && _grade2 > 0)
+        else if (megaCoinGrade == 0 && magnetGrade > 0)
         {
             mg.ableSpwanItemValue = ItemSpwanAble.MagnetOnly;
         }
-        else if (_grade1 == 0 && _grade2 == 0)
+        else if (megaCoinGrade == 0 && magnetGrade == 0)
         {
             mg.ableSpwanItemValue = ItemSpwanAble.None;
         }
@@ -1385,7 +1385,7 @@ public class PlayerControl : MonoBehaviour
     /// Magnet time is 5 seconds more per upgrade level, from 10 s at level 1 to 30 s at level 5; an
     /// unknown level falls back to 10 s.
     /// </summary>
-    private int MagnetDurning()
+    private int MagnetDuration()
     {
         int _grade = DataManager.Instance.powerUpUpgrade["powerUpUpgradeCoinMagnet"];
 
@@ -1415,7 +1415,7 @@ public class PlayerControl : MonoBehaviour
 
     IEnumerator ItemCollector()
     {
-        int sec = MagnetDurning();
+        int sec = MagnetDuration();
 
         int gIndex = gameIndex;
         // Each pickup gets its own number, so when a second magnet is taken before the first runs

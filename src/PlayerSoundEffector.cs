@@ -274,7 +274,7 @@ public class PlayerSoundEffector : MonoBehaviour
 	{
 		if(is_magent == null)
 		{
-			Debug.Log ("isSheild AudioClip is null");
+			Debug.Log ("isMagent AudioClip is null");
 		}
 		
 		else if(DataManager.Instance.sound)

@@ -492,7 +492,7 @@ public class StoreData : MonoBehaviour {
 	}
 
 	// Character Data Handlers
-	public void SetEachCharaterData( string strName ) 
+	public void SetEachCharacterData( string strName ) 
 	{
 		PlayerData();
 		SetCharacterData (strName);
@@ -503,7 +503,7 @@ public class StoreData : MonoBehaviour {
 	/// unselected button, and the new card with "Button Select". If the same name is picked again,
 	/// that card is redrawn twice.
 	/// </summary>
-	public void SetEachCharaterSelectData( string strName ) 
+	public void SetEachCharacterSelectData( string strName ) 
 	{
 		string strSelectedCharacter = DataManager.Instance.characterSelected;
 		DataManager.Instance.characterSelected = strName;

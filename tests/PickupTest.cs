@@ -242,7 +242,7 @@ public class PickupTest : GameTest
         {
             if (s.grade == 0)
             {
-                cs.EmptyProgressvieCoin();
+                cs.EmptyProgressiveCoin();
             }
             for (int k = 0; k < s.n; k++)
             {
