@@ -35,7 +35,7 @@ public class CoinOne : MonoBehaviour {
 		path[1] = new Vector3(-0.3f, Random.Range(-99.7f, -99.8f), 0.0f);
 		path[2] = new Vector3(-1.0f, Random.Range(-99.4f, -99.9f), 0.0f);
 		scaleWhenMove = new Vector3(0.2f,0.2f,0.2f);
-		scaleStandard = new Vector3(1.0f,1.0f,1.0f);
+		scaleStandard = Vector3.one;
 	}
 
 	IEnumerator MoveCoinToPlayer(){
@@ -76,7 +76,7 @@ public class CoinOne : MonoBehaviour {
 	public void MovePositionForInit(){
 		magnetMode = false;
 		tr.localPosition = localPosition;
-		tr.localRotation = Quaternion.Euler(0.0f,0.0f,0.0f);
+		tr.localRotation = Quaternion.identity;
 	}
 
 	public void MovePositionForJump(){
@@ -108,7 +108,7 @@ public class CoinOne : MonoBehaviour {
 	void MoveToCoinModel(){
 		ani.Stop();
 		tr.localScale = scaleWhenMove;
-		tr.rotation = Quaternion.Euler(0.0f,0.0f,0.0f);
+		tr.rotation = Quaternion.identity;
 		tr.position = path[0];
 		iTween.MoveTo(gameObject, iTween.Hash("path",path,"time",0.4f,
 		                                             "easetype", iTween.EaseType.easeOutSine));

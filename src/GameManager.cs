@@ -218,7 +218,7 @@ public class GameManager : MonoBehaviour
             ItemSlotUI.SetActive(false);
 
 
-        PlayUI.transform.localPosition = new Vector3(0, 0, 0);
+        PlayUI.transform.localPosition = Vector3.zero;
         // Reads the distance label by name each start, so the scene must hold exactly one object
         // called "Run" with a UILabel.
         pc.runDistanceUI = GameObject.Find("Run").GetComponent<UILabel>();
@@ -603,7 +603,7 @@ public class GameManager : MonoBehaviour
             if ((realTime + 3.0f) < Time.realtimeSinceStartup)
             {
                 Number.enabled = false;
-                PlayUI.transform.localPosition = new Vector3(0, 0, 0);
+                PlayUI.transform.localPosition = Vector3.zero;
                 ItemSlotUI.SetActive(true);
                 resumeWaitOn = false;
                 // Input is cleared before timeScale returns to 1 so that no input from before the

@@ -39,7 +39,7 @@ public class Ghost : MonoBehaviour {
 	public void InitGhost()
 	{
 		gameObject.transform.position = new Vector3(0f,-1.9f,2f);
-		gameObject.transform.rotation = Quaternion.Euler(0f,0f,0f);
+		gameObject.transform.rotation = Quaternion.identity;
 		LookPlayer ();
 		ghostAni.Play("levitation");
 	}

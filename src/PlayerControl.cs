@@ -1726,7 +1726,7 @@ public class PlayerControl : MonoBehaviour
 
         // If characterSelected matches none of the names, model is still null here and this line
         // throws.
-        model.transform.localPosition = new Vector3(0, 0, 0);
+        model.transform.localPosition = Vector3.zero;
 
         playerModel = model.GetComponent<PlayerModel>();
 
@@ -1789,7 +1789,7 @@ public class PlayerControl : MonoBehaviour
     public void PlayerPositionInit()
     {
         tr.position = new Vector3(0, -1.92f, 2);
-        tr.rotation = Quaternion.Euler(0, 0, 0);
+        tr.rotation = Quaternion.identity;
         playerHp = 2;
         playerInput = PlayerInputState.None;
     }

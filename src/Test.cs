@@ -14,12 +14,12 @@ public class Test : MonoBehaviour {
 		path[1] = new Vector3(-0.3f , Random.Range(1000f,1000f),0 );
 		path[2] = new Vector3(-1, Random.Range(1000.1f,1000.5f) , 0);
 		
-		scaleStandard = new Vector3(1 , 1 ,1);
+		scaleStandard = Vector3.one;
 		
 		// All three tweens start in the same frame: the 0.4 s path move, a 1 s scale and a 0.7 s
 		// move to y -7.
 		iTween.MoveTo(this.gameObject, iTween.Hash("path",path,"time",0.4f,"easetype", iTween.EaseType.easeOutSine));
-		iTween.ScaleTo(this.gameObject,iTween.Hash("scale",new Vector3(1f,1f,1f),"time",1f,"easetype",iTween.EaseType.easeOutSine));
+		iTween.ScaleTo(this.gameObject,iTween.Hash("scale",Vector3.one,"time",1f,"easetype",iTween.EaseType.easeOutSine));
 		iTween.MoveTo(this.gameObject, iTween.Hash("y",-7f,"time",0.7f,"easetype", iTween.EaseType.linear));
 	}
 }
