@@ -613,7 +613,6 @@ public class PlayerControl : MonoBehaviour
 
     }
 
-    // 구역완료
     public void slidingCameraActing()
     {
         StartCoroutine(slidingCameraChange());
@@ -634,7 +633,6 @@ public class PlayerControl : MonoBehaviour
 
     }
 
-    // 구역완료
     void ProcessingByActionState()
     {
         switch (_playerActionState)

@@ -67,7 +67,7 @@ public class PickupTest : GameTest
         return a.played.Count(c => c.name == clip);
     }
 
-    [Fact] // 8: coins count their grade, fill the gauge and marks with +20 at a hundred, and turn yellow past 480 m at CoinValues level 2
+    [Fact] // coins count their grade, fill the gauge and marks with +20 at a hundred, and turn yellow past 480 m at CoinValues level 2
     public void CoinsCountFillTheGaugeAndRiseInGrade()
     {
         Set("storepowerUpUpgrade", "powerUpUpgradeCoinValues", 2);
@@ -100,7 +100,7 @@ public class PickupTest : GameTest
         Assert.Equal(before + 2, cs.collectedCoin);
     }
 
-    [Fact] // 9: a MegaCoin (level 3) after 230, 480, 730 and 1230 m adds 100; a Magnet (level 2) pulls coins in for 15 s
+    [Fact] // a MegaCoin (level 3) after 230, 480, 730 and 1230 m adds 100; a Magnet (level 2) pulls coins in for 15 s
     public void FieldItemsComeAndWork()
     {
         Set("storepowerUpUpgrade", "powerUpUpgradeMegaCoin", 3);
@@ -131,7 +131,7 @@ public class PickupTest : GameTest
         Assert.True(Get<CoinStorage>().collectedCoin > coins);
     }
 
-    [Fact] // 10: slot items: 30 s revival, unlimited revival, shield; boost with auto-run and turn, hole fill and flicker after
+    [Fact] // slot items: 30 s revival, unlimited revival, shield; boost with auto-run and turn, hole fill and flicker after
     public void SlotItemsWorkInARun()
     {
         Set("storeitemSlotActive", "itemSlot2", true);
@@ -196,7 +196,7 @@ public class PickupTest : GameTest
         Assert.Equal(2, shown.Count);
     }
 
-    [Fact] // 27: runner and item sounds play only while the sound option is on
+    [Fact] // runner and item sounds play only while the sound option is on
     public void SoundsFollowTheOption()
     {
         Set("storeitemSlotActive", "itemSlot2", true);

@@ -50,7 +50,7 @@ public class RunTest : GameTest
         return pc.transform.rotation.eulerAngles.y;
     }
 
-    [Fact] // job 4: Start fades the menu, then the run begins with the selected model, play UI and music
+    [Fact] // Start fades the menu, then the run begins with the selected model, play UI and music
     public void StartBeginsTheRun()
     {
         ES2.Save("Kim", "storecharacterSelected");
@@ -69,7 +69,7 @@ public class RunTest : GameTest
         Assert.Contains("Menu Music: inactive", Show("Menu Music"));
     }
 
-    [Fact] // job 5: the runner moves, Run counts, speed rises, pieces come and go, past 750 blood and music 2
+    [Fact] // the runner moves, Run counts, speed rises, pieces come and go, past 750 blood and music 2
     public void RunningLaysTheCorridor()
     {
         NormalMenu();
@@ -98,7 +98,7 @@ public class RunTest : GameTest
         Assert.Contains("Play Music 2: inactive", Show("Play Music 2"));
     }
 
-    [Fact] // job 6: tilt by sensitivity, jump, slide, turns by key and swipe, T branch dropped, sliding camera
+    [Fact] // tilt by sensitivity, jump, slide, turns by key and swipe, T branch dropped, sliding camera
     public void ControlsSteerTheRunner()
     {
         NormalMenu();
@@ -129,7 +129,7 @@ public class RunTest : GameTest
         Assert.True(pc.mainCamera.enabled && pc.isPlaying);
     }
 
-    [Fact] // job 7: a wall ends the run; a bump or trip brings the ghost, gone after 7 s; a second hit is caught
+    [Fact] // a wall ends the run; a bump or trip brings the ghost, gone after 7 s; a second hit is caught
     public void HitsEndTheRunOrBringTheGhost()
     {
         NormalMenu();
@@ -153,7 +153,7 @@ public class RunTest : GameTest
         Assert.True(pc.isPlaying);
     }
 
-    [Fact] // job 23: the tutorial run shows its stages and arrows in order, forces its corridor, then saves itself off
+    [Fact] // the tutorial run shows its stages and arrows in order, forces its corridor, then saves itself off
     public void TutorialRunGoesThroughItsStages()
     {
         ToMenu();

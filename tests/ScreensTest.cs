@@ -35,7 +35,7 @@ public class ScreensTest : GameTest
         Assert.Contains(what, Show(name));
     }
 
-    [Fact] // 1: scene 0 shows one random tip's two labels in the device language, then loads scene 1
+    [Fact] // scene 0 shows one random tip's two labels in the device language, then loads scene 1
     public void LoadingShowsTip()
     {
         InCulture("ko-KR", "ko-KR", () =>
@@ -59,7 +59,7 @@ public class ScreensTest : GameTest
         });
     }
 
-    [Fact] // 2: a click fades the intro out, then the menu shows with its music when music is on
+    [Fact] // a click fades the intro out, then the menu shows with its music when music is on
     public void IntroFadesToMenu()
     {
         Do("click Intro Btn", "wait 0.5");
@@ -75,7 +75,7 @@ public class ScreensTest : GameTest
         Shows("Menu Music", "inactive");
     }
 
-    [Fact] // 3: the system language picks the labels, the device country the prices; the ready panel narrates
+    [Fact] // the system language picks the labels, the device country the prices; the ready panel narrates
     public void LocalisedScreens()
     {
         InCulture("ja-JP", "zh-TW", () =>
@@ -91,7 +91,7 @@ public class ScreensTest : GameTest
         });
     }
 
-    [Fact] // 11: pause shows distance, coins and their sum and stops time; resume counts 3-2-1; restart and menu
+    [Fact] // pause shows distance, coins and their sum and stops time; resume counts 3-2-1; restart and menu
     public void Pause()
     {
         Play("wait 2", "click Pause");
@@ -118,7 +118,7 @@ public class ScreensTest : GameTest
         Shows("MenuUI", "MenuUI: active");
     }
 
-    [Fact] // 12: the result shows picture (cause, character), distance, coins, score, saves stats and souls; restart; menu
+    [Fact] // the result shows picture (cause, character), distance, coins, score, saves stats and souls; restart; menu
     public void Result()
     {
         Play("wait 6");
@@ -138,7 +138,7 @@ public class ScreensTest : GameTest
         Shows("MenuUI", "MenuUI: active");
     }
 
-    [Fact] // 13: Facebook and Twitter post the score once, then the popup shows; closePopUp; renew
+    [Fact] // Facebook and Twitter post the score once, then the popup shows; closePopUp; renew
     public void Share()
     {
         Play("wait 6");
@@ -156,7 +156,7 @@ public class ScreensTest : GameTest
         Assert.False(Get<SNS>().appliedFacebook || Get<SNS>().appliedTwitter);
     }
 
-    [Fact] // 20: options open with the saved values; switches, slider and credits; closing saves
+    [Fact] // options open with the saved values; switches, slider and credits; closing saves
     public void Options()
     {
         ToMenu();
@@ -187,7 +187,7 @@ public class ScreensTest : GameTest
         return Show("Music/off_Btn") + Show("Sound/off_Btn") + Show("Tutorial/off_Btn");
     }
 
-    [Fact] // 21: the status screen shows the best and total figures
+    [Fact] // the status screen shows the best and total figures
     public void StatsScreen()
     {
         ES2.Save((uint)12345, "statsmaxDistance");
@@ -203,7 +203,7 @@ public class ScreensTest : GameTest
         Shows("MenuUI", "MenuUI: active");
     }
 
-    [Fact] // 22: Escape goes back from credits, options, stats and shop; on the menu nothing shows
+    [Fact] // Escape goes back from credits, options, stats and shop; on the menu nothing shows
     public void BackKey()
     {
         ToMenu();
@@ -220,7 +220,7 @@ public class ScreensTest : GameTest
         Shows("MenuUI", "MenuUI: active");
     }
 
-    [Fact] // 25: LetsGoGame, LetsGoTitle and Temp load their scenes
+    [Fact] // LetsGoGame, LetsGoTitle and Temp load their scenes
     public void SceneSwitches()
     {
         foreach (Type t in new[] { typeof(LetsGoGame), typeof(LetsGoTitle) })
@@ -241,7 +241,7 @@ public class ScreensTest : GameTest
         Shows("Temp", "Temp: active");
     }
 
-    [Fact] // 26: opps logs its label; GlobalData lives on across scenes with its GUI button; Test moves by iTween
+    [Fact] // opps logs its label; GlobalData lives on across scenes with its GUI button; Test moves by iTween
     public void Helpers()
     {
         Assert.Contains("\nTitle\n", Restart());

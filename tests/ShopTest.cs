@@ -32,7 +32,6 @@ public class ShopTest : GameTest
         return go.AddComponent<T>();
     }
 
-    // Job 14: shop navigation.
     [Fact]
     public void ShopNavigation()
     {
@@ -66,7 +65,7 @@ public class ShopTest : GameTest
         Assert.True(On("ResultUI") && !On("ShopUI"));
     }
 
-    // Job 15: power-ups, in Korean.
+    // Power-ups, in Korean.
     [Fact]
     public void PowerUps()
     {
@@ -96,7 +95,6 @@ public class ShopTest : GameTest
         }
     }
 
-    // Job 16: utilities.
     [Fact]
     public void Utilities()
     {
@@ -110,7 +108,6 @@ public class ShopTest : GameTest
         Assert.Equal("500", Text("Label Player"));
     }
 
-    // Job 17: item slots.
     [Fact]
     public void ItemSlots()
     {
@@ -141,7 +138,6 @@ public class ShopTest : GameTest
         Assert.Equal("0", Text("5sShield/Label Number"));
     }
 
-    // Job 18: characters.
     [Fact]
     public void Characters()
     {
@@ -161,7 +157,6 @@ public class ShopTest : GameTest
         Assert.EndsWith("-3\"\n", Show("Result Image"));
     }
 
-    // Job 19: cash shop.
     [Fact]
     public void CashShop()
     {
@@ -182,7 +177,7 @@ public class ShopTest : GameTest
         Assert.Equal(605000u, ES2.Load<uint>("playerplayerSoul"));
     }
 
-    // Job 24: store, player, stats and option data survive a restart.
+    // Store, player, stats and option data survive a restart.
     [Fact]
     public void SavesSurviveRestart()
     {
