@@ -6,9 +6,7 @@ using UnityEngine;
 
 public static class TwitterManager
 {
-#pragma warning disable 67
     public static event Action<string> loginSucceededEvent;
-#pragma warning restore 67
 }
 
 public static class TwitterAndroid
