@@ -72,45 +72,45 @@ public static class Scene1
         // Options and credits.
         UIPanel opt = Make.Add<UIPanel>("OptionUI", ui, false);
         Transform ot = opt.transform;
-        UISprite[] mu = Pair("Music", ot), so = Pair("Sound", ot), tu = Pair("Tutorial", ot);
-        foreach (UISprite s in mu)
+        UISprite[] music = Pair("Music", ot), sound = Pair("Sound", ot), tutorial = Pair("Tutorial", ot);
+        foreach (UISprite s in music)
         {
             Option_BGM x = s.gameObject.AddComponent<Option_BGM>();
             x.bgm = gm.menuMusic;
-            x.offBGM = mu[0];
-            x.onBGM = mu[1];
+            x.offBGM = music[0];
+            x.onBGM = music[1];
         }
-        foreach (UISprite s in so)
+        foreach (UISprite s in sound)
         {
             Option_Sound x = s.gameObject.AddComponent<Option_Sound>();
-            x.offSound = so[0];
-            x.onSound = so[1];
+            x.offSound = sound[0];
+            x.onSound = sound[1];
         }
-        foreach (UISprite s in tu)
+        foreach (UISprite s in tutorial)
         {
             Option_Tutorial x = s.gameObject.AddComponent<Option_Tutorial>();
-            x.offTuto = tu[0];
-            x.onTuto = tu[1];
+            x.offTuto = tutorial[0];
+            x.onTuto = tutorial[1];
         }
-        UISlider sen = Make.Btn<UISlider>("Sensitive", ot);
-        sen.sliderValue = 0.5f;
-        sen.gameObject.AddComponent<Option_Sensitive>();
+        UISlider sensitive = Make.Btn<UISlider>("Sensitive", ot);
+        sensitive.sliderValue = 0.5f;
+        sensitive.gameObject.AddComponent<Option_Sensitive>();
         Credit_Btn cb = Make.Btn<Credit_Btn>("Credit", ot);
         Option_Btn oback = Make.Btn<Option_Btn>("Back Btn", ot);
-        sen.eventReceiver = oback.gameObject;
-        sen.functionName = "OnValueChange";
+        sensitive.eventReceiver = oback.gameObject;
+        sensitive.functionName = "OnValueChange";
         foreach (Option_Btn o in new[] { ob, oback })
         {
             o.OptionPanel = opt;
             o.MenuPanel = menu;
             o.coll = o.GetComponent<BoxCollider>();
-            o.sensitive = sen;
-            o.MusicOffBGM = mu[0];
-            o.MusicOnBGM = mu[1];
-            o.SoundOffBGM = so[0];
-            o.SoundOnBGM = so[1];
-            o.TutorialOffBGM = tu[0];
-            o.TutorialOnBGM = tu[1];
+            o.sensitive = sensitive;
+            o.MusicOffBGM = music[0];
+            o.MusicOnBGM = music[1];
+            o.SoundOffBGM = sound[0];
+            o.SoundOnBGM = sound[1];
+            o.TutorialOffBGM = tutorial[0];
+            o.TutorialOnBGM = tutorial[1];
         }
         lang.OptionText = new[] { Make.Loc("Option Text", ot) };
         UIPanel cred = Make.Add<UIPanel>("CreditUI", ui, false);
@@ -123,23 +123,23 @@ public static class Scene1
 
         // Stats.
         UIPanel stat = Make.Add<UIPanel>("StatusUI", ui, false);
-        UILabel[] sl = new UILabel[6];
-        string[] sn = { "Max Distance", "Max Point", "Max Soul", "Total Game Play", "Total Distance", "Total Soul" };
+        UILabel[] statLabels = new UILabel[6];
+        string[] statNames = { "Max Distance", "Max Point", "Max Soul", "Total Game Play", "Total Distance", "Total Soul" };
         for (int i = 0; i < 6; i++)
         {
-            sl[i] = Make.Label(sn[i], stat.transform);
+            statLabels[i] = Make.Label(statNames[i], stat.transform);
         }
         foreach (Status_Btn s in new[] { stb, Make.Btn<Status_Btn>("Back Btn", stat.transform) })
         {
             s.StatusPanel = stat;
             s.MenuPanel = menu;
             s.coll = s.GetComponent<BoxCollider>();
-            s.maxDistance = sl[0];
-            s.maxPoint = sl[1];
-            s.maxSoul = sl[2];
-            s.totalGamePlay = sl[3];
-            s.totalDistance = sl[4];
-            s.totalSoul = sl[5];
+            s.maxDistance = statLabels[0];
+            s.maxPoint = statLabels[1];
+            s.maxSoul = statLabels[2];
+            s.totalGamePlay = statLabels[3];
+            s.totalDistance = statLabels[4];
+            s.totalSoul = statLabels[5];
         }
         lang.StatsText = new[] { Make.Loc("Stats Text", stat.transform) };
 
@@ -237,10 +237,10 @@ public static class Scene1
         gm.powerobj = pages[0];
         gm.soulobj = pages[3];
 
-        string[] pw = { "MegaCoin", "CoinMagnet", "CoinValues" };
+        string[] powerUps = { "MegaCoin", "CoinMagnet", "CoinValues" };
         for (int i = 0; i < 3; i++)
         {
-            Transform it = Make.Go(pw[i], pages[0].transform).transform;
+            Transform it = Make.Go(powerUps[i], pages[0].transform).transform;
             Make.Label("Label Price", it);
             Make.Label("Label Explan", it);
             PowerUpBtn pb = Make.Btn<PowerUpBtn>("Button Upgrade", it);
@@ -254,11 +254,11 @@ public static class Scene1
         }
 
         // Utilities in UtillityType order, then the three slots.
-        string[] un = { "30sRevival", "Revival", "1000mBoost", "2500mBoost", "5sShield", "10sShield" };
+        string[] utilities = { "30sRevival", "Revival", "1000mBoost", "2500mBoost", "5sShield", "10sShield" };
         Transform ut = pages[1].transform;
         for (int i = 0; i < 6; i++)
         {
-            Transform it = Make.Go(un[i], ut).transform;
+            Transform it = Make.Go(utilities[i], ut).transform;
             Make.Label("Label Number", it);
             Make.Label("Label Price", it);
             UtillityBtn b = Make.Btn<UtillityBtn>("Button Buy", it);
@@ -273,7 +273,7 @@ public static class Scene1
         for (int i = 0; i < 3; i++)
         {
             Transform s = Make.Go("itemSlot" + (i + 1), ut).transform;
-            foreach (string n in un)
+            foreach (string n in utilities)
             {
                 Make.Sprite("Sprite Icon " + n, s, false);
             }
@@ -431,7 +431,7 @@ public static class Make
         return t;
     }
 
-    // A clickable object (BoxCollider) carrying T.
+    // A clickable object (BoxCollider).
     public static GameObject Button(string name, Transform parent)
     {
         GameObject go = Go(name, parent);
@@ -439,6 +439,7 @@ public static class Make
         return go;
     }
 
+    // A clickable object carrying T.
     public static T Btn<T>(string name, Transform parent) where T : Component
     {
         return Button(name, parent).AddComponent<T>();
