@@ -151,6 +151,11 @@ public class RunTest : GameTest
         Do("wait 0.9");
         Assert.Equal(3f, g.sf.wantedDistance);
         Assert.True(pc.isPlaying);
+        // held toward a corner's open side with no turn, the runner still meets the front wall
+        NormalMenu();
+        Do("click Start", "wait 1.1", "tilt 1", "wait 6");
+        Assert.Equal(MapType.Corner_R, pc.enterMap.type);
+        Assert.Contains("sprite \"02-1\"", Show("Result Image"));
     }
 
     [Fact] // the tutorial run shows its stages and arrows in order, forces its corridor, then saves itself off

@@ -86,7 +86,8 @@ namespace UnityEngine
         }
 
         // Sideways first: the part of a step into a solid box (not one it was already in) whose top is more than 0.3 above the foot is
-        // undone, and the box sent as OnControllerColliderHit. Then up or down: a downward move stops on the top of a solid box (isGrounded).
+        // undone, and each distinct box that blocked a step is sent as OnControllerColliderHit, in the order met. Then up or down:
+        // a downward move stops on the top of a solid box (isGrounded).
         public CollisionFlags Move(Vector3 motion)
         {
             if (!Working)
@@ -106,7 +107,7 @@ namespace UnityEngine
             Vector3 start = transform.position;
             List<BoxCollider> inside = solids.FindAll(Overlaps);
             Vector3 min, max, sMin, sMax;
-            BoxCollider wall = null;
+            List<BoxCollider> walls = new List<BoxCollider>();
             // A blocked step keeps its free part, so the controller slides along what it meets: the whole step,
             // else x alone, else z alone, else none (the start is never blocked).
             foreach (Vector3 step in new[] { new Vector3(motion.x, 0f, motion.z), new Vector3(motion.x, 0f, 0f), new Vector3(0f, 0f, motion.z), Vector3.zero })
@@ -118,7 +119,10 @@ namespace UnityEngine
                 {
                     break;
                 }
-                wall = wall ?? hit;
+                if (!walls.Contains(hit))
+                {
+                    walls.Add(hit);
+                }
                 flags |= CollisionFlags.Sides;
             }
             Bounds(out min, out max);
@@ -144,7 +148,7 @@ namespace UnityEngine
                 }
             }
             transform.position += new Vector3(0f, dy, 0f);
-            if (wall != null)
+            foreach (BoxCollider wall in walls)
             {
                 Engine.Send(gameObject, "OnControllerColliderHit", true, new ControllerColliderHit { controller = this, collider = wall });
             }
